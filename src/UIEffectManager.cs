@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+
+/// <summary>
+/// Chained tweens read the Rect and callback fields. The scale and move chains share Rect, so each
+/// later step tweens the rect passed most recently.
+/// </summary>
+public class UIEffectManager : MonoBehaviour
+{
+    public static UIEffectManager Instance { get => instance; }
+
+    static UIEffectManager instance;
+
+    private readonly float ScaleValue = 0.3f;
+
+    Action ScaleCallBack;
+    RectTransform Rect;
+    public void ScaleEffect(RectTransform rect,Action call=null)
+    {
+        ScaleCallBack = call;
+        Rect = rect;
+        Rect.localScale = new Vector3(ScaleValue, ScaleValue, ScaleValue);
+        // Pop effect: from 0.3 to 1.1 in 0.1 s, then to 0.95 in 0.05 s, then to 1 in 0.02 s. The
+        // callback fires after about 0.17 s.
+        Rect.DOScale(1.1f, 0.1f).SetEase(Ease.InOutSine).onComplete += ScaleRollBack;
+    }
+
+    void ScaleRollBack()
+    {
+        Rect.DOScale(0.95f, 0.05f).SetEase(Ease.InOutSine).onComplete += ScaleRollBackInit;
+    }
+
+    void ScaleRollBackInit()
+    {
+        Rect.DOScale(1, 0.02f).SetEase(Ease.InOutSine).onComplete += ScaleEnd;
+    }
+
+    void ScaleEnd()
+    {
+        ScaleCallBack?.Invoke();
+    }
+
+    void Awake()
+    {
+         // The first instance wins; later ones do not replace it.
+         if (UIEffectManager.instance == null)
+         {
+             instance = this;
+         }        
+    }
+
+    public void CanvasGroupColor(CanvasGroup group)
+    {
+        group.DOFade(1,0.5f);
+    }
+    public Action MoveCallBack;
+    public void LeftRightMove(RectTransform rect,Action call=null)
+    {
+        MoveCallBack =call;
+        Rect = rect;
+        // Nudge effect: moves to x -50, then to 20, then back to 0, taking 0.35 s in total.
+        Rect.DOLocalMoveX(-50,0.2f).SetEase(Ease.InOutSine).onComplete+=LeftRightMoveBack;
+    }
+    void LeftRightMoveBack()
+    {
+        Rect.DOLocalMoveX(20, 0.1f).SetEase(Ease.InOutSine).onComplete += LeftRightMoveBackInit;
+    }
+    void LeftRightMoveBackInit()
+    {
+        Rect.DOLocalMoveX(0, 0.05f).SetEase(Ease.InOutSine).onComplete += LeftRightMoveBackInitEnd;
+    }
+    void LeftRightMoveBackInitEnd()
+    {
+        MoveCallBack?.Invoke();
+    }
+
+    Sequence mScoreSequence;
+
+    int mOldGold = 0;
+    int mNewGold;
+    Action GoldCallBack;
+    Text textNum;
+    public void GoldEffect(Text text,int oldGold,int newGold,Action call=null)
+    {
+        textNum = text;
+        this.GoldCallBack = call;
+        this.mOldGold = oldGold;
+        mNewGold = newGold;
+        mScoreSequence = DOTween.Sequence();
+        // The sequence is not killed on completion, so mScoreSequence remains a usable handle.
+        mScoreSequence.SetAutoKill(false);
+        mScoreSequence.Append(DOTween.To((value) =>
+        {
+            // Floors so the counter shows whole numbers, for example 12.7 shows as 12.
+            double val = System.Math.Floor(value);
+            text.text = val.ToString();
+            textNum.text = text.text;
+        }, mOldGold, mNewGold, 1)).onComplete += GoldEffectEnd;
+        mOldGold = mNewGold;
+    }
+    void GoldEffectEnd()
+    {
+        // The final count is parsed back and reformatted, and the callback follows 0.3 s later.
+        textNum.text = CultureUI.UIManager.Instance.GetNumberString(float.Parse(textNum.text));
+        StartCoroutine(WaitAddGoldEnd());
+    }
+
+    IEnumerator WaitAddGoldEnd()
+    {
+        yield return new WaitForSeconds(0.3f);
+        GoldCallBack?.Invoke();
+    }
+}
