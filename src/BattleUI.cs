@@ -5,6 +5,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using ConfigModel;
+using CultureUI;
 
 public class BattleUI : MonoBehaviour
 {
@@ -277,7 +278,7 @@ public class BattleUI : MonoBehaviour
     /// </summary>
     public void StartTimeLimitedWelfareFlow()
     {
-        TimeLimitedWelfareFlowBtn.GetComponent<CultureUI.TimeLimitedFlowWelfareUI>().StartFlow();
+        TimeLimitedWelfareFlowBtn.GetComponent<CultureUI.TimeLimitedFlowWelfareUI>().StartFlow(0f);
     }
     /// <summary>
     /// 展示限时福利面板
@@ -370,7 +371,7 @@ public class BattleUI : MonoBehaviour
         {
             ex.gameObject.SetActive(true);
             CurLevelBG.SetActive(true);
-            SingtonTemplet<LevelTypeManager>.Instance.SetLevelType(LevelType.Ordinary);
+            SingtonTemplet<LevelTypeManager>.Instance.SetLevelType(LevelType.Normal);
         }
         // Pays the raw level gold, multiplied by 3 for the triple claim. The gold is reset right
         // after, so the payment has to come first.

@@ -1,6 +1,5 @@
 using UnityEngine;
-using UnityEngine.Jobs;
-using Unity.Collections;
+using CultureUI;
 
 /// <summary>
 /// Pooled bullet that flies forward. In normal levels it triggers ring-hit effects, obstacle and
@@ -38,7 +37,7 @@ public class BulletInfo : MonoBehaviour
         mesh.transform.localScale = new Vector3(mesh.transform.localScale.x, mesh.transform.localScale.y, maxHeight - SingtonTemplet<LevelModel>.Instance.CurCycle * 0.1f);
         transform.localPosition = new Vector3(transform.localPosition.x, SingtonTemplet<LevelModel>.Instance.Center.y, transform.localPosition.z);
         //记录小球颜色（方便做重复的颜色检查）
-        if (SingtonTemplet<LevelTypeManager>.Instance.CurLevelType == LevelType.Original)
+        if (SingtonTemplet<LevelTypeManager>.Instance.CurLevelType == LevelType.Normal)
         {
             SingtonTemplet<LevelModel>.Instance.SetColorToObj(mesh);
         }

@@ -1,7 +1,6 @@
 using GoogleMobileAds.Api.Mediation.AppLovin;
 using System;
 using GoogleMobileAds.Api;
-using GoogleMobileAds.Common;
 using UnityEngine;
 using CultureUI;
 
@@ -311,11 +310,11 @@ public class GoogleMobileAdsManager : MonoBehaviour
        
         if (m_SynthesisUI == null)
         {
-            m_SynthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormID.SynthesisUI);
+            m_SynthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         }
         if (m_WelfareUI == null)
         {
-            m_WelfareUI = UIManager.Instance.GetUIForm<WelfareUI>((int)UIFormID.WelfareUI);
+            m_WelfareUI = UIManager.Instance.GetUIForm<WelfareUI>((int)UIFormId.WelfareUI);
         }
         Debug.Log("----收到-----------" + param);
         if (param == "WaitVideoEnd")

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using CultureUI;
 
 /// <summary>
 /// Holds registered texts and fonts and refreshes them all when the language changes.

@@ -3,6 +3,7 @@ using DG.Tweening;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using CultureUI;
 
 /// <summary>
 /// Singleton holding level, ring and progress state. Ring data comes from the level config as

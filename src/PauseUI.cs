@@ -106,7 +106,7 @@ public class PauseUI : MonoBehaviour
         // Switches the level type back to Ordinary, hides the menu and unpauses before handing
         // over to the give-up flow.
         battleUI.IsGiveUpEnterfail = false;
-        SingtonTemplet<LevelTypeManager>.Instance.CurLevelType = LevelType.Ordinary;
+        SingtonTemplet<LevelTypeManager>.Instance.CurLevelType = LevelType.Normal;
         this.gameObject.SetActive(false);
         SingtonTemplet<LevelModel>.Instance.GameIsPause = false;
         battleUI.OnClickGiveUp();

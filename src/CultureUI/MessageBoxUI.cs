@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections.Generic;
-using SkillPoto;
 
 namespace CultureUI
 {

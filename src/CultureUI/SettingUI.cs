@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Framework.Singleton;
-using OSNative.Haptics;
 using UnityEngine;
 using UnityEngine.UI;
 

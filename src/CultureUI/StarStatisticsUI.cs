@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Framework.Filter;
-using Framework.Singleton;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
