@@ -9,6 +9,7 @@ public static class Scene
 {
     public static void Load()
     {
+        Prefabs();
         GameObject canvas = Host.Placeholder("Canvas");
         canvas.AddComponent<Canvas>();
         // The battle screen waits inactive under the canvas until a battle starts.
@@ -26,7 +27,31 @@ public static class Scene
         Host.Placeholder("GlobalGuide").AddComponent<GlobalGuide>();
 
         GameObject splash = Host.Placeholder("Splash");
-        splash.AddComponent<StartManager>();
+        // The splash image starts transparent and fades in.
+        splash.AddComponent<StartManager>().BG.color = new Color(1f, 1f, 1f, 0f);
         splash.AddComponent<GameStart>().enabled = false;
+    }
+
+    /// <summary>
+    /// What the editor stored in the prefabs and the game reads: the ship stands in front of the
+    /// planet, and the colliders carry the tags the trigger handlers compare.
+    /// </summary>
+    static void Prefabs()
+    {
+        foreach (string weapon in new[] { "Weapon1", "Weapon2" })
+            Prefab("Weapon/" + weapon).transform.position = new Vector3(0f, 0f, -15f);
+        Prefab("Bullet/Bullet").tag = "Bullet";
+        for (int i = 1; i <= 4; i++)
+        {
+            Prefab("Circle/Circle" + i).transform.Find("zhuan").tag = "Cycle";
+            GameObject obstacle = Prefab("Obstacle/Obstacle" + i);
+            obstacle.transform.Find("zhuan").tag = "Obstacle";
+            obstacle.transform.Find("Gold").tag = "ObstacleGold";
+        }
+    }
+
+    static GameObject Prefab(string path)
+    {
+        return (GameObject)Resources.Load("Prefab/" + path);
     }
 }

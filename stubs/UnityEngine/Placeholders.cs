@@ -47,6 +47,8 @@ namespace UnityEngine
                 return new Material(name);
             if (type == typeof(AudioClip))
                 return AudioClip.Blank(name);
+            if (type == typeof(Font))
+                return new Font { m_Name = name };
             return null;
         }
 
@@ -107,7 +109,7 @@ namespace UnityEngine
                 return true;
             if (typeof(Component).IsAssignableFrom(type))
                 return CanAdd(type) && (type.Assembly == s_Engine || !World.DeclaresMessages(type));
-            return type == typeof(Sprite) || type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Material) || type == typeof(AudioClip);
+            return type == typeof(Sprite) || type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Material) || type == typeof(AudioClip) || type == typeof(Font);
         }
 
         static object Make(Transform parent, string name, Type type)

@@ -38,7 +38,10 @@ namespace UnityEngine
                 string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
                 foreach (string ext in new[] { ".json", ".txt" })
                     if (File.Exists(file + ext))
+                    {
+                        Console.WriteLine("[Resources] read " + path + ext);
                         return new TextAsset(File.ReadAllText(file + ext)) { m_Name = Path.GetFileName(path) };
+                    }
                 if (type == typeof(TextAsset))
                     return null;
             }

@@ -21,7 +21,16 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public int childCount { get { return m_Children.Count; } }
+        public int childCount
+        {
+            get
+            {
+                // A placeholder asked how many items it holds holds the fixed number of placeholder items.
+                if (m_Children.Count == 0 && m_GameObject.m_IsPlaceholder)
+                    GetChild(Placeholders.PlaceholderListCount - 1);
+                return m_Children.Count;
+            }
+        }
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 
@@ -144,7 +153,10 @@ namespace UnityEngine
         {
             if (m_GameObject.m_IsPlaceholder)
                 while (m_Children.Count <= index)
-                    Placeholders.NewChild(this, "Child" + m_Children.Count);
+                {
+                    // Items addressed by index are templates the game shows itself: they start hidden.
+                    Placeholders.NewChild(this, "Child" + m_Children.Count).gameObject.SetActive(false);
+                }
             if (index < 0 || index >= m_Children.Count)
                 throw new UnityException("Transform child out of bounds");
             return m_Children[index];

@@ -1,0 +1,8 @@
+/// <summary>
+/// Languages the Language table has texts for.
+/// </summary>
+public enum LanguageType
+{
+    Chinese,
+    English,
+}
