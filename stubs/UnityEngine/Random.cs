@@ -3,7 +3,14 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static readonly System.Random s_Rng = new System.Random(20240101);
+        const int Seed = 20240101;
+        static System.Random s_Rng = new System.Random(Seed);
+
+        static Random()
+        {
+            // A cleared world draws the same numbers again.
+            EngineLoop.Cleared += () => s_Rng = new System.Random(Seed);
+        }
 
         // Max excluded (when max < min, the result lies in (max, min]).
         public static int Range(int min, int max)
