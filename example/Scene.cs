@@ -12,8 +12,12 @@ public static class Scene
         Prefabs();
         GameObject canvas = Host.Placeholder("Canvas");
         canvas.AddComponent<Canvas>();
+        // The level-number strip is on the canvas in the scene, so it is ready before LevelManager.Start fills it.
+        canvas.AddComponent<LevelEffectManager>();
         // The battle screen waits inactive under the canvas until a battle starts.
         canvas.transform.Find("UI_Battle").gameObject.SetActive(false);
+        // The EX gauge's fill image starts empty; laying rings fills it.
+        canvas.transform.Find("UI_Battle/Battling/EX/EXSlider/top").GetComponent<UnityEngine.UI.Image>().fillAmount = 0f;
         canvas.AddComponent<UIManager>();
 
         Host.Placeholder("EventSystem").AddComponent<EventSystem>();
@@ -48,6 +52,8 @@ public static class Scene
             obstacle.transform.Find("zhuan").tag = "Obstacle";
             obstacle.transform.Find("Gold").tag = "ObstacleGold";
         }
+        // The menu's offline-earnings panel starts hidden; the menu shows it when something is owed.
+        Prefab("UIPrefab/SynthesisUI").transform.Find("Panel/OfflinePanelBg").gameObject.SetActive(false);
     }
 
     static GameObject Prefab(string path)

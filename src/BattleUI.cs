@@ -384,6 +384,8 @@ public class BattleUI : MonoBehaviour
             levelManager.synthesisUI.RefreshMyMoney(GetLevelGold());
         }
         ResetGold();
+        // The black-hole fragments are claimed here too, so a later result does not add them again.
+        CurGetFrameNum = 0;
         ShowUI(0);
         CallBack?.Invoke();
     }
@@ -501,6 +503,8 @@ public class BattleUI : MonoBehaviour
     {
         AudioManager.PlayAudioEffectA(AudioConfig.UIClick);
         FailUIIsTime = false;
+        // Giving up clears no big level, so the menu credits no planets this time.
+        levelManager.synthesisUI.m_IsAddPlanet = false;
         levelManager.ResetBigLevel(SingtonTemplet<LevelModel>.Instance.CurTotalLevelId, 1);
         Progress.text = "";
         HideBlackDescObj();
@@ -650,7 +654,7 @@ public class BattleUI : MonoBehaviour
         BigLevelFrameBG.sprite = levelManager.synthesisUI.m_ShipQualityList[levelManager.synthesisUI.GetSpaceShipData().Quality-1];
         BigLevelFrameBG.gameObject.SetActive(true);
         BigLevelFrameEnd();
-        WeaponName.text = SingtonTemplet<LanuageManager>.Instance.GetLanguageDesc(int.Parse(levelManager.synthesisUI.GetSpaceShipData().Name)) + "碎片";
+        WeaponName.text = SingtonTemplet<LanuageManager>.Instance.GetLanguageDesc(int.Parse(levelManager.synthesisUI.GetSpaceShipData().Name)) + SingtonTemplet<LanuageManager>.Instance.GetLanguageDesc(125);
     }
     /// <summary>
     /// Adds this reward's fragments to the owned count. The bar then animates from the owned share
@@ -1033,6 +1037,7 @@ public class BattleUI : MonoBehaviour
         }
         else 
         {
+            FailUIIsTime = false;
             OpenFailResult();
         }
     }
@@ -1600,7 +1605,7 @@ public class BattleUI : MonoBehaviour
     void TimeEffect() 
     {
         // The number pulses for 0.8 s, then TimeEffectEnd resets it and starts again. It keeps
-        // repeating while the label parses as a non-negative number.
+        // repeating while the label shows a number above 0, so it ends with the countdown.
         FaileUITimeEffect.transform.DOScale(1.8f,0.8f);
         FaileUITimeEffect.DOFade(0,0.8f);
         StartCoroutine(WaitDoFade());
@@ -1614,7 +1619,7 @@ public class BattleUI : MonoBehaviour
     {
         FaileUITimeEffect.transform.localScale = Vector3.one;
         FaileUITimeEffect.color = new Color(FaileUITimeEffect.color.r, FaileUITimeEffect.color.g, FaileUITimeEffect.color.b, 0.8f);
-        if (int.Parse(FaileUITimeEffect.text) >=0)
+        if (int.Parse(FaileUITimeEffect.text) > 0)
         {
             TimeEffect();
         }

@@ -205,9 +205,8 @@ namespace CultureUI
                 num = 0;
             }
 
-            // The threshold is 10^11 but the scale is 10^-12: 5e11 shows as "0.5T", and 1.5e12
-            // shows as "1.5T".
-            if (num >= Mathf.Pow(10, 11))
+            // For example, 1.5e12 shows as "1.5T".
+            if (num >= Mathf.Pow(10, 12))
             {
                 suffix = "T";
                 realNum = num * Mathf.Pow(10, -12);
@@ -222,11 +221,11 @@ namespace CultureUI
                     numString = String.Format("{0:f1}", realNum);
                 }
             }
-            else if (num >= Mathf.Pow(10, 8))
+            else if (num >= Mathf.Pow(10, 9))
             {
                 suffix = "B";
-                // Scaled by 10^-8: 5e8 shows as "5.0B", and 5e10 shows as "500.0B".
-                realNum = num * Mathf.Pow(10, -8);
+                // For example, 5e9 shows as "5.0B", and 5e11 shows as "500.0B".
+                realNum = num * Mathf.Pow(10, -9);
                 if (realNum >= 1000)
                 {
                     numString = String.Format("{0:f0}", realNum);

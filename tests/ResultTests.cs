@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using CultureUI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ResultTests
+{
+    // Fail screen (job 6 of the notes, issue 13 item 5).
+
+    [Fact]
+    public void FailurePastHalfwayCountsDownToTheResultWhoseReturnMenuPaysTheGold()
+    {
+        GameWorld.Boot();
+        PlayUntil(() => Progress() >= 50 && ObstacleLive());
+        HitObstacle();
+        Assert.True(Shown("Fail/Continue"));
+        Assert.False(Shown("Fail/FailUI"));
+
+        Host.Run(5.5f);
+        Assert.True(Shown("Fail/FailUI"));
+        Assert.Equal("15", Text("Fail/FailUI/GoldBG/PowerNum"));
+        // The countdown's pulse ends with the countdown.
+        Host.Run(1f);
+        for (int i = 0; i < 50; i++, Host.Frame())
+            Assert.Equal(Vector3.one, Battle("Fail/TimeBG/TimeEffect").localScale);
+
+        Tap("Fail/FailUI/ReturnMenu");
+        Assert.Equal(15f, PlayerPrefs.GetFloat("MyMoney"));
+        Assert.True(MenuShown());
+    }
+
+    [Fact]
+    public void ContinueWatchesAnAdAndRevivesWithTheRingsKept()
+    {
+        GameWorld.Boot();
+        PlayUntil(() => Progress() >= 50 && ObstacleLive());
+        HitObstacle();
+        int pieces = RingPieces().Count;
+        float progress = Progress();
+
+        Tap("Fail/Continue");
+        Host.Frame();
+        Assert.True(Shown("Battling"));
+        Assert.False(Shown("Fail"));
+        Assert.Equal(pieces, RingPieces().Count);
+        Assert.Equal(progress, Progress());
+        PlayUntil(() => Progress() > progress);
+    }
+
+    [Fact]
+    public void GiveUpReturnsToTheMenu()
+    {
+        GameWorld.Boot();
+        PlayUntil(() => Progress() >= 50 && ObstacleLive());
+        HitObstacle();
+
+        Tap("Fail/GiveUp");
+        Assert.True(MenuShown());
+        Assert.Equal("LEVEL 1", Menu().transform.Find("LevelNum").GetComponent<Text>().text);
+    }
+
+    [Theory]
+    [InlineData(1, 15, false)]   // big level 1's first obstacle
+    [InlineData(2, 50, true)]    // big level 2's second planet, before its first ring
+    public void TheContinueIsOfferedFromHalfwayOnElseTheResultOpensAtOnceAndOnce(int bigLevel, int progress, bool offered)
+    {
+        GameWorld.BootToMenu(("levelId", bigLevel));
+        StartBattle();
+        PlayUntil(() => Progress() >= progress);
+        while (!ObstacleLive())
+            Host.Frame();
+        string log = Log(() => { HitObstacle(); Host.Run(1f); });
+
+        Assert.Equal(progress, Progress());
+
+        Assert.Equal(offered, Shown("Fail/Continue"));
+        Assert.Equal(!offered, Shown("Fail/FailUI"));
+        Assert.Equal(offered ? 0 : 1, Regex.Matches(log, "Dot LevelFailResult").Count);
+    }
+
+    // Big-level result (job 7 of the notes, issue 13 item 6).
+
+    [Theory]
+    [InlineData("Get", 1)]
+    [InlineData("ThreeGet", 3)]   // through the rewarded ad
+    public void BigLevelResultPaysTheGoldAddsTheFragmentsAndStartsTheNextBigLevel(string button, int times)
+    {
+        GameWorld.BootToMenu(("levelId", 2), ("IsUnlock_1", 1));
+        StartBattle();
+        PlayUntil(ResultButtonsShown);
+        Assert.Equal("3/4", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
+        Assert.Equal("Thunder fragment", Text("BigLevel/FrameBG/Name"));
+        Assert.Equal(3, PlayerPrefs.GetInt("MyShipNum_2"));
+        Assert.Equal("80", Text("Global/GoldInfo/Gold"));   // 6 diamonds of 5 on the planets, 10 from the black hole
+
+        Tap("BigLevel/" + button);
+        Assert.Equal(80f * times, PlayerPrefs.GetFloat("MyMoney"));
+        Assert.Equal(3, PlayerPrefs.GetInt("levelId"));
+        Host.Frame();
+        Assert.True(MenuShown());
+        Assert.Equal("LEVEL 3", Menu().transform.Find("LevelNum").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void ACompletePlaneOffersTheHangar()
+    {
+        GameWorld.BootToMenu(("levelId", 2));
+        StartBattle();
+        PlayUntil(ResultButtonsShown);
+        Assert.Equal("1/1", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
+        Assert.False(Shown("BigLevel/Get"));
+
+        Tap("BigLevel/GOPlane");
+        Assert.True(Menu().transform.Find("Panel/ChangePanel").gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_1"));
+    }
+
+    [Fact]
+    public void ABigLevelWithoutABlackHoleGrantsNoFragments()
+    {
+        GameWorld.BootToMenu(("levelId", 2), ("IsUnlock_1", 1));
+        StartBattle();
+        PlayUntil(ResultButtonsShown);
+        Tap("BigLevel/Get");
+        StartBattle();
+        PlayUntil(ResultButtonsShown);
+
+        Assert.Equal("3/4", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
+        Assert.Equal(3, PlayerPrefs.GetInt("MyShipNum_2"));
+    }
+
+    // Pause (job 9 of the notes, issue 13 item 8).
+
+    [Fact]
+    public void PauseStopsTheBattleSavesTheTogglesAndReturnsToTheGameOrToTheMenuWithoutTheGold()
+    {
+        GameWorld.BootToMenu(("levelId", 2));
+        StartBattle();
+        PlayUntil(() => Text("Global/GoldInfo/Gold") == "15");
+        Host.Run(1f);
+        float progress = Progress();
+
+        Tap("Battling/Pause");
+        Tap("PauseUI/PausePanel/MusicBtn");
+        Tap("PauseUI/PausePanel/VibrateCloseBtn");
+        Assert.Equal(0, PlayerPrefs.GetInt("IsMusic"));
+        Assert.Equal(1, PlayerPrefs.GetInt("IsVibrate"));
+        Host.Hold(0.5f);
+        Assert.Empty(Live("BulletPool"));
+        Assert.Equal(progress, Progress());
+
+        Tap("PauseUI/PausePanel/ReturnGame");
+        Assert.False(Shown("PauseUI"));
+        Host.Hold(0.5f);
+        Assert.True(Progress() > progress);
+
+        Tap("Battling/Pause");
+        Assert.True(Shown("PauseUI"));
+        Tap("PauseUI/PausePanel/ReturnMenu");
+        Assert.True(MenuShown());
+        Assert.Equal(0f, PlayerPrefs.GetFloat("MyMoney"));
+        Assert.Equal("0", Text("Global/GoldInfo/Gold"));
+    }
+
+    // Helpers: the battle screen, the player's hands, and what the physics engine would report.
+
+    static Transform Battle(string path) => GameObject.Find("Canvas").transform.Find("UI_Battle/" + path);
+    static bool Shown(string path) => Battle(path).gameObject.activeInHierarchy;
+    static string Text(string path) => Battle(path).GetComponent<Text>().text;
+    static void Tap(string path) => Host.Tap(Battle(path).GetComponent<Button>());
+    static SynthesisUI Menu() => UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
+    static bool MenuShown() => Menu().transform.Find("Panel").gameObject.activeSelf && GameObject.Find("Canvas/UI_Battle") == null;
+    static float Progress() => SingtonTemplet<LevelModel>.Instance.GetUpdateProgress();
+    static List<GameObject> Live(params string[] pools) => pools.SelectMany(p => SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(p)).ToList();
+    static List<GameObject> RingPieces() => Live("CircleOnePool", "CircleTwoPool", "CircleThreePool", "CircleFourPool");
+    static List<GameObject> Obstacles() => Live("ObstacleOnePool", "ObstacleTwoPool", "ObstacleThreePool", "ObstacleFourPool");
+    static bool ObstacleLive() => Obstacles().Count > 0;
+    static bool ResultButtonsShown() => !Shown("Battling") && (Shown("BigLevel/Get") || Shown("BigLevel/GOPlane"));
+
+    static void StartBattle()
+    {
+        Host.Press("StartBtn");
+        Host.Frame();
+        Host.Release();
+    }
+
+    /// <summary>
+    /// Holds fire half a second at a time until done; diamonds that come reach a ring and bullets
+    /// reach the black hole, as the physics engine would report.
+    /// </summary>
+    static void PlayUntil(Func<bool> done)
+    {
+        for (int frame = 0; !done(); frame++)
+        {
+            Assert.True(frame < 5000, "never reached");
+            if (frame % 50 == 0)
+                Host.Press();
+            else if (frame % 50 == 25)
+                Host.Release();
+            Host.Frame();
+            List<GameObject> pieces = RingPieces();
+            foreach (GameObject diamond in Live("DiamondPool"))
+                if (pieces.Count > 0)
+                    Host.Trigger(diamond, pieces[0].transform.Find("zhuan").gameObject);
+            foreach (GameObject hole in Live("BlackHolePool"))
+                foreach (GameObject bullet in Live("BulletPool"))
+                    Host.Trigger(bullet, hole);
+        }
+        Host.Release();
+        Host.Frame();
+    }
+
+    /// <summary>
+    /// Fires and lets the first live bullet meet an obstacle, then runs until the battle view gives
+    /// way to the fail screen.
+    /// </summary>
+    static void HitObstacle()
+    {
+        PlayUntil(() => Live("BulletPool").Count > 0);
+        Host.Trigger(Live("BulletPool")[0], Obstacles()[0].transform.Find("zhuan").gameObject);
+        PlayUntil(() => !Shown("Battling"));
+    }
+
+    static string Log(Action act)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { act(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+}
