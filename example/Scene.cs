@@ -14,8 +14,14 @@ public static class Scene
         canvas.AddComponent<Canvas>();
         // The level-number strip is on the canvas in the scene, so it is ready before LevelManager.Start fills it.
         canvas.AddComponent<LevelEffectManager>();
-        // The battle screen waits inactive under the canvas until a battle starts.
-        canvas.transform.Find("UI_Battle").gameObject.SetActive(false);
+        // The battle screen waits inactive under the canvas until a battle starts, and its result
+        // screens, panels and hints wait hidden until the battle shows them.
+        Transform battle = canvas.transform.Find("UI_Battle");
+        battle.gameObject.SetActive(false);
+        foreach (string hidden in new[] { "LittleLevel", "BigLevel", "Fail", "BlackHodeUI", "UIBall", "PauseUI",
+            "TimeLimitedWelfarePanel", "TimeLimitedFlowWelfareBtn", "Battling/PlaneFrame", "Battling/BlackDesc",
+            "Guide/LongPressGuide", "Guide/AvoidBlackGuide", "Guide/ContinueLongPressGuide", "Guide/EXGuide", "Guide/EXSockPrompt" })
+            battle.Find(hidden).gameObject.SetActive(false);
         // The EX gauge's fill image starts empty; laying rings fills it.
         canvas.transform.Find("UI_Battle/Battling/EX/EXSlider/top").GetComponent<UnityEngine.UI.Image>().fillAmount = 0f;
         canvas.AddComponent<UIManager>();
@@ -28,7 +34,13 @@ public static class Scene
 
         Host.Placeholder("GoogleMobileAdsManager").AddComponent<GoogleMobileAdsManager>();
         Host.Placeholder("ADManager").AddComponent<ADManager>();
-        Host.Placeholder("GlobalGuide").AddComponent<GlobalGuide>();
+        // The guide panels wait hidden until a guide shows them; the upgrade and welfare panels
+        // carry their rectangular highlight.
+        Transform guide = Host.Placeholder("GlobalGuide").AddComponent<GlobalGuide>().transform;
+        for (int i = 0; i < guide.childCount; i++)
+            guide.GetChild(i).gameObject.SetActive(false);
+        guide.Find("CultivateClickPanel").gameObject.AddComponent<RectGuidanceController>();
+        guide.Find("WelfareClickPanel").gameObject.AddComponent<RectGuidanceController>();
 
         GameObject splash = Host.Placeholder("Splash");
         // The splash image starts transparent and fades in.
@@ -38,7 +50,7 @@ public static class Scene
 
     /// <summary>
     /// What the editor stored in the prefabs and the game reads: the ship stands in front of the
-    /// planet, and the colliders carry the tags the trigger handlers compare.
+    /// planet, the colliders carry the tags the trigger handlers compare, and panels wait hidden.
     /// </summary>
     static void Prefabs()
     {
@@ -51,9 +63,13 @@ public static class Scene
             GameObject obstacle = Prefab("Obstacle/Obstacle" + i);
             obstacle.transform.Find("zhuan").tag = "Obstacle";
             obstacle.transform.Find("Gold").tag = "ObstacleGold";
+            // The gold block shows only on the obstacles the level marks as gold.
+            obstacle.transform.Find("Gold").gameObject.SetActive(false);
         }
-        // The menu's offline-earnings panel starts hidden; the menu shows it when something is owed.
-        Prefab("UIPrefab/SynthesisUI").transform.Find("Panel/OfflinePanelBg").gameObject.SetActive(false);
+        // The menu's offline-earnings and double-reward panels and the flowing gift start hidden;
+        // the menu shows them when they are due.
+        foreach (string hidden in new[] { "Panel/OfflinePanelBg", "Panel/TimeLimitedWelfarePanelBg", "Panel/TimeLimitedFlowWelfareBtn" })
+            Prefab("UIPrefab/SynthesisUI").transform.Find(hidden).gameObject.SetActive(false);
     }
 
     static GameObject Prefab(string path)

@@ -105,7 +105,11 @@ public class BattleTests
 
         GameObject piece = Live(PoolConfig.R_CircleThreePool)[0].transform.Find("zhuan").gameObject;
         foreach (GameObject diamond in Live(PoolConfig.R_DiamondPool))
+        {
             Host.Trigger(diamond, piece);
+            // The ring's push carries the diamond off, as the physics engine would move it.
+            diamond.transform.position += diamond.GetComponent<Rigidbody>().velocity.normalized * 3f;
+        }
 
         Assert.True(RunUntil(() => Live(PoolConfig.R_DiamondPool).Count == 0, 5f));
         Assert.Equal("15", Text("Global/GoldInfo/Gold"));

@@ -197,7 +197,7 @@ public class LanguageAndWelfareTests
     [Fact]
     public void FirstBattleHintsShowOnceAndAreRecordedWhenThePlayerPresses()
     {
-        BootWithGuidesHidden();
+        GameWorld.Boot();
         Host.Run(1.5f);
         Assert.True(BattleGuide("LongPressGuide").activeSelf);
 
@@ -220,7 +220,7 @@ public class LanguageAndWelfareTests
     [Fact]
     public void ContinuousFireAndExHintsAdvanceOnTheirActionsAndAreRecorded()
     {
-        BootWithGuidesHidden(("levelId", 2), ("UserIsInit", 1), ("IsUnlock_1", 1), ("LongPress", 1), ("BlackChangeSpeed", 1), ("OrangeDiamond", 1));
+        GameWorld.Boot(("levelId", 2), ("UserIsInit", 1), ("IsUnlock_1", 1), ("LongPress", 1), ("BlackChangeSpeed", 1), ("OrangeDiamond", 1));
         Menu().OnClickStartBtn();
         Host.Run(1.5f);
 
@@ -248,7 +248,7 @@ public class LanguageAndWelfareTests
     [Fact]
     public void Level7UpgradeGuideHighlightsEachTargetAndAdvancesOnItsButtons()
     {
-        BootWithGuidesHidden(("levelId", 7), ("UserIsInit", 1), ("MyMoney", 100000f));
+        GameWorld.Boot(("levelId", 7), ("UserIsInit", 1), ("MyMoney", 100000f));
         SynthesisUI menu = Menu();
         GameObject panel = GuideObject("CultivateClickPanel");
         // Where the layout puts the upgrade button and the second slot.
@@ -289,7 +289,7 @@ public class LanguageAndWelfareTests
     [Fact]
     public void Level8WelfareGuideLeadsToTheWelfareScreenAndPaysOnItsSecondStep()
     {
-        BootWithGuidesHidden(("levelId", 8), ("UserIsInit", 1), ("MyPlanetNum_1", 5));
+        GameWorld.Boot(("levelId", 8), ("UserIsInit", 1), ("MyPlanetNum_1", 5));
         SynthesisUI menu = Menu();
         GameObject panel = GuideObject("WelfareClickPanel");
         Child(menu, "WelfareBtn").transform.position = new Vector3(300f, -600f, 0f);
@@ -344,21 +344,6 @@ public class LanguageAndWelfareTests
     /// Boots as GameWorld.Boot does, with the guides' panels, hands and hints hidden as their
     /// prefabs keep them until a guide shows them (placeholder children start active).
     /// </summary>
-    static void BootWithGuidesHidden(params (string key, object value)[] prefs)
-    {
-        GameWorld.Reset(prefs);
-        Scene.Load();
-        Transform global = GameObject.Find("GlobalGuide").transform;
-        for (int i = 0; i < global.childCount; i++)
-            global.GetChild(i).gameObject.SetActive(false);
-        // The upgrade and welfare guide panels carry their rectangular highlight.
-        global.Find("CultivateClickPanel").gameObject.AddComponent<RectGuidanceController>();
-        global.Find("WelfareClickPanel").gameObject.AddComponent<RectGuidanceController>();
-        foreach (string hint in new[] { "LongPressGuide", "AvoidBlackGuide", "ContinueLongPressGuide", "EXGuide", "EXSockPrompt" })
-            BattleGuide(hint).SetActive(false);
-        Host.Run(3.5f);
-    }
-
     static GameObject BattleGuide(string name) => GameObject.Find("Canvas").transform.Find("UI_Battle/Guide/" + name).gameObject;
     static GameObject GuideObject(string name) => GameObject.Find("GlobalGuide").transform.Find(name).gameObject;
     static Button GuideButton(string name) => GuideObject(name).GetComponent<Button>();

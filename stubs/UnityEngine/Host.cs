@@ -156,7 +156,7 @@ namespace UnityEngine
             PlayerPrefs.SetFile(path);
         }
 
-        // Destroys every object at once and drops all pending work; game time keeps running.
+        // Destroys every object at once and drops all pending work; the game clock starts again from 0.
         public static void ClearWorld()
         {
             World.Clear();

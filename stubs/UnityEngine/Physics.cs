@@ -1,4 +1,4 @@
-// Stand-in for Unity's Rigidbody, Collider, BoxCollider, Collision and ForceMode (UnityEngine): no physics step but bodies moving by their velocity; otherwise only state.
+// Stand-in for Unity's Rigidbody, Collider, BoxCollider, Collision and ForceMode (UnityEngine): no physics step, only state.
 namespace UnityEngine
 {
     public enum ForceMode
@@ -11,44 +11,11 @@ namespace UnityEngine
 
     public sealed class Rigidbody : Component
     {
-        // Bodies given a velocity; a frame moves each one that is not kinematic (no gravity, no contacts: the host delivers those).
-        static readonly System.Collections.Generic.List<Rigidbody> s_Moving = new System.Collections.Generic.List<Rigidbody>();
         Vector3 m_AngularVelocity;
-        Vector3 m_Velocity;
-
-        static Rigidbody()
-        {
-            EngineLoop.FrameStep += Move;
-            EngineLoop.Cleared += s_Moving.Clear;
-        }
 
         public bool isKinematic { get; set; }
 
-        public Vector3 velocity
-        {
-            get { return m_Velocity; }
-            set
-            {
-                m_Velocity = value;
-                if (!s_Moving.Contains(this))
-                    s_Moving.Add(this);
-            }
-        }
-
-        // A body whose object is switched off comes to rest.
-        static void Move()
-        {
-            foreach (Rigidbody body in s_Moving.ToArray())
-            {
-                if (body.m_Destroyed || !body.gameObject.activeInHierarchy)
-                {
-                    body.m_Velocity = Vector3.zero;
-                    s_Moving.Remove(body);
-                }
-                else if (!body.isKinematic)
-                    body.transform.position += body.m_Velocity * Time.deltaTime;
-            }
-        }
+        public Vector3 velocity { get; set; }
 
         public float maxAngularVelocity { get; set; } = 7f;
 

@@ -287,6 +287,7 @@ namespace UnityEngine
             Behaviours.Clear();
             s_PendingDestroy.Clear();
             Scheduler.Clear();
+            FrameCount = 0;
         }
     }
 }
