@@ -17,13 +17,13 @@ public class ToolsTests
     [Fact]
     public void LevelJumpResetsToTheTypedBigLevelAndClearDeletesTheSave()
     {
-        GameWorld.Boot();
+        GameWorld.Boot(("levelId", 2));
         Fire(() => Level.CurLevelIndex == 2);
         Button go = GameWorld.Find<Button>("Canvas/GO");
 
         Host.Tap(go);
         Host.Frame();
-        Assert.Equal(1002, Level.CurLevelId);
+        Assert.Equal(2002, Level.CurLevelId);
         Assert.NotNull(GameObject.Find("Canvas/UI_Battle"));
 
         GameWorld.Find<InputField>("Canvas/InputField").text = "3";
@@ -33,6 +33,7 @@ public class ToolsTests
         Assert.Null(GameObject.Find("Canvas/UI_Battle"));
         Assert.True(Menu.transform.Find("Panel").gameObject.activeSelf);
         Assert.Equal("LEVEL 3", Menu.transform.Find("LevelNum").GetComponent<Text>().text);
+        Assert.False(PlayerPrefs.HasKey("MyPlanetNum_1"));
 
         Assert.True(PlayerPrefs.HasKey("MyMoney"));
         Host.Tap(GameWorld.Find<Button>("Canvas/Clear"));
