@@ -7,6 +7,7 @@ using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameWorld;
 
 public class BattleTests
 {
@@ -17,6 +18,7 @@ public class BattleTests
         float cameraZ = Camera.main.transform.localPosition.z;
 
         StartFromMenu();
+        Host.Run(1.5f);
 
         Assert.False(UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI).transform.Find("Panel").gameObject.activeSelf);
         Assert.Equal("LEVEL3", Text("Global/LevelInfo/LevelNum"));
@@ -77,6 +79,7 @@ public class BattleTests
     {
         GameWorld.BootToMenu(("levelId", 2), ("BlackChangeSpeed", 1));
         StartFromMenu();
+        Host.Run(1.5f);
         GameObject orb = Live(PoolConfig.R_PowerPool).Single();
         Text number = GameObject.Find("Canvas/UI_Battle/PowerPool").GetComponentsInChildren<Text>().Single(t => t.name == "PromptDesc");
         Assert.Equal("60", number.text);
@@ -164,6 +167,7 @@ public class BattleTests
         Host.Tap(GameWorld.Find<Button>("Canvas/GO"));
         Host.Run(600f);
         StartFromMenu();
+        Host.Run(1.5f);
         log = ClearFirstSmallLevel();
         Assert.DoesNotContain("HandleAdOpened", log);
     }
@@ -174,6 +178,7 @@ public class BattleTests
         // A player who owns plane 1, so the fragments go to plane 2 (4 needed).
         GameWorld.BootToMenu(("levelId", 2), ("BlackChangeSpeed", 1), ("IsUnlock_1", 1), ("IsUse_1", 1), ("UseName", "Weapon1"), ("UseID", 1));
         StartFromMenu();
+        Host.Run(1.5f);
         FireUntil(() => Model.CurLevelIndex == 2 && Model.CurCycle == 2);
         Assert.True(RunUntil(() => Live(PoolConfig.R_BlackHolePool).Count == 1, 5f));
         Host.Run(1f);
@@ -200,6 +205,7 @@ public class BattleTests
         Image gauge = Battle("Battling/EX/EXSlider/top").GetComponent<Image>();
         Assert.Equal(0f, gauge.fillAmount);
         StartFromMenu();
+        Host.Run(1.5f);
         FireUntil(() => Model.CurCycle == 2);
         Assert.InRange(gauge.fillAmount, 0.1f, 0.5f); // EX opens at level 2 (UnLock 3, less one)
         // Small level 1 again, with the level jump, until the gauge is full as it ends.
@@ -209,6 +215,7 @@ public class BattleTests
             GameWorld.Find<InputField>("Canvas/InputField").text = "3";
             Host.Tap(GameWorld.Find<Button>("Canvas/GO"));
             StartFromMenu();
+            Host.Run(1.5f);
             FireUntil(() => Model.CurCycle == 2);
         }
 
@@ -242,41 +249,6 @@ public class BattleTests
     static Transform Weapon
     {
         get { return SingtonTemplet<WeaponModel>.Instance.CurWeapon.transform; }
-    }
-
-    static List<GameObject> Live(string pool)
-    {
-        return SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(pool);
-    }
-
-    static Transform Battle(string path)
-    {
-        return GameObject.Find("Canvas").transform.Find("UI_Battle/" + path);
-    }
-
-    static string Text(string path)
-    {
-        return Battle(path).GetComponent<Text>().text;
-    }
-
-    static bool Shown(string path)
-    {
-        return Battle(path).gameObject.activeInHierarchy;
-    }
-
-    static void StartFromMenu()
-    {
-        Host.Press("StartBtn");
-        Host.Frame();
-        Host.Release();
-        Host.Run(1.5f);
-    }
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (float t = 0f; t < seconds && !done(); t += 0.02f)
-            Host.Frame();
-        return done();
     }
 
     /// <summary>

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using CultureUI;
 using UnityEngine;
+using UnityEngine.UI;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -85,5 +88,98 @@ public static class GameWorld
     public static T Find<T>(string path) where T : Component
     {
         return GameObject.Find(path).GetComponent<T>();
+    }
+
+    public static SynthesisUI Menu()
+    {
+        return UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
+    }
+
+    /// <summary>
+    /// The live objects of these pools.
+    /// </summary>
+    public static List<GameObject> Live(params string[] pools)
+    {
+        return pools.SelectMany(p => SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(p)).ToList();
+    }
+
+    /// <summary>
+    /// A part of the battle screen, Canvas/UI_Battle/path, shown or not.
+    /// </summary>
+    public static Transform Battle(string path)
+    {
+        return GameObject.Find("Canvas").transform.Find("UI_Battle/" + path);
+    }
+
+    public static string Text(string path)
+    {
+        return Battle(path).GetComponent<Text>().text;
+    }
+
+    public static bool Shown(string path)
+    {
+        return Battle(path).gameObject.activeInHierarchy;
+    }
+
+    /// <summary>
+    /// A press on the menu's start button.
+    /// </summary>
+    public static void StartFromMenu()
+    {
+        Host.Press("StartBtn");
+        Host.Frame();
+        Host.Release();
+    }
+
+    public static bool RunUntil(Func<bool> done, float seconds)
+    {
+        for (float t = 0f; t < seconds && !done(); t += 0.02f)
+            Host.Frame();
+        return done();
+    }
+
+    /// <summary>
+    /// Holds fire half a second at a time until done; diamonds that come reach a ring and bullets
+    /// reach the black hole, as the physics engine would report.
+    /// </summary>
+    public static void PlayUntil(Func<bool> done)
+    {
+        for (int frame = 0; !done(); frame++)
+        {
+            Xunit.Assert.True(frame < 6000, "never reached");
+            if (frame % 50 == 0)
+                Host.Press();
+            else if (frame % 50 == 25)
+                Host.Release();
+            Host.Frame();
+            List<GameObject> pieces = Live(PoolConfig.R_CircleOnePool, PoolConfig.R_CircleTwoPool, PoolConfig.R_CircleThreePool, PoolConfig.R_CircleFourPool);
+            foreach (GameObject diamond in Live(PoolConfig.R_DiamondPool))
+                if (pieces.Count > 0)
+                    Host.Trigger(diamond, pieces[0].transform.Find("zhuan").gameObject);
+            foreach (GameObject hole in Live(PoolConfig.R_BlackHolePool))
+                foreach (GameObject bullet in Live(PoolConfig.R_BullePool))
+                    Host.Trigger(bullet, hole);
+        }
+        Host.Release();
+        Host.Frame();
+    }
+
+    /// <summary>
+    /// What the game logs while act runs.
+    /// </summary>
+    public static string Log(Action act)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 }

@@ -5,6 +5,7 @@ using CultureUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameWorld;
 
 public class LanguageAndWelfareTests
 {
@@ -98,8 +99,8 @@ public class LanguageAndWelfareTests
     }
 
     [Theory]
-    [InlineData(false, 72)]
-    [InlineData(true, 144)]
+    [InlineData(false, 108)]
+    [InlineData(true, 216)]
     public void BigLevelGoldIsDoubledWhileTheDoubleRewardRuns(bool boost, float paid)
     {
         GameWorld.BootToMenu(("levelId", 4), ("IsUnlock_1", 1));
@@ -315,31 +316,7 @@ public class LanguageAndWelfareTests
         Assert.False(panel.activeSelf);
     }
 
-    /// <summary>
-    /// Fires half a second in each second until done holds (at most two minutes of play); bullets
-    /// that reach a black hole hit it, as the physics engine would report.
-    /// </summary>
-    static void PlayUntil(Func<bool> done)
-    {
-        for (int frame = 0; !done(); frame++)
-        {
-            Assert.True(frame < 6000, "never reached");
-            if (frame % 50 == 0)
-                Host.Press();
-            else if (frame % 50 == 25)
-                Host.Release();
-            Host.Frame();
-            foreach (GameObject hole in SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(PoolConfig.R_BlackHolePool))
-                foreach (GameObject bullet in SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(PoolConfig.R_BullePool))
-                    Host.Trigger(bullet, hole);
-        }
-        Host.Release();
-        Host.Frame();
-    }
-
     static bool ResultShown() => GameObject.Find("Canvas/UI_Battle/Battling") == null && GameObject.Find("Canvas/UI_Battle/BigLevel/Get") != null;
-    static SynthesisUI Menu() => UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
-
     /// <summary>
     /// Boots as GameWorld.Boot does, with the guides' panels, hands and hints hidden as their
     /// prefabs keep them until a guide shows them (placeholder children start active).

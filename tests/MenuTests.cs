@@ -6,6 +6,7 @@ using CultureUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameWorld;
 
 public class MenuTests
 {
@@ -231,11 +232,6 @@ public class MenuTests
 
         screen.OnClickGetBtn();
         Assert.False(screen.gameObject.activeSelf);
-    }
-
-    static SynthesisUI Menu()
-    {
-        return UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
     }
 
     static string TextOf(Component root, string path)

@@ -7,6 +7,7 @@ using CultureUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameWorld;
 
 public class ResultTests
 {
@@ -70,7 +71,7 @@ public class ResultTests
     public void TheContinueIsOfferedFromHalfwayOnElseTheResultOpensAtOnceAndOnce(int bigLevel, int progress, bool offered)
     {
         GameWorld.BootToMenu(("levelId", bigLevel));
-        StartBattle();
+        StartFromMenu();
         PlayUntil(() => Progress() >= progress);
         while (!ObstacleLive())
             Host.Frame();
@@ -91,7 +92,7 @@ public class ResultTests
     public void BigLevelResultPaysTheGoldAddsTheFragmentsAndStartsTheNextBigLevel(string button, int times)
     {
         GameWorld.BootToMenu(("levelId", 2), ("IsUnlock_1", 1));
-        StartBattle();
+        StartFromMenu();
         PlayUntil(ResultButtonsShown);
         Assert.Equal("3/4", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
         Assert.Equal("Thunder fragment", Text("BigLevel/FrameBG/Name"));
@@ -110,7 +111,7 @@ public class ResultTests
     public void ACompletePlaneOffersTheHangar()
     {
         GameWorld.BootToMenu(("levelId", 2));
-        StartBattle();
+        StartFromMenu();
         PlayUntil(ResultButtonsShown);
         Assert.Equal("1/1", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
         Assert.False(Shown("BigLevel/Get"));
@@ -124,10 +125,10 @@ public class ResultTests
     public void ABigLevelWithoutABlackHoleGrantsNoFragments()
     {
         GameWorld.BootToMenu(("levelId", 2), ("IsUnlock_1", 1));
-        StartBattle();
+        StartFromMenu();
         PlayUntil(ResultButtonsShown);
         Tap("BigLevel/Get");
-        StartBattle();
+        StartFromMenu();
         PlayUntil(ResultButtonsShown);
 
         Assert.Equal("3/4", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
@@ -140,7 +141,7 @@ public class ResultTests
     public void PauseStopsTheBattleSavesTheTogglesAndReturnsToTheGameOrToTheMenuWithoutTheGold()
     {
         GameWorld.BootToMenu(("levelId", 2));
-        StartBattle();
+        StartFromMenu();
         PlayUntil(() => Text("Global/GoldInfo/Gold") == "15");
         Host.Run(1f);
         float progress = Progress();
@@ -169,51 +170,13 @@ public class ResultTests
 
     // Helpers: the battle screen, the player's hands, and what the physics engine would report.
 
-    static Transform Battle(string path) => GameObject.Find("Canvas").transform.Find("UI_Battle/" + path);
-    static bool Shown(string path) => Battle(path).gameObject.activeInHierarchy;
-    static string Text(string path) => Battle(path).GetComponent<Text>().text;
     static void Tap(string path) => Host.Tap(Battle(path).GetComponent<Button>());
-    static SynthesisUI Menu() => UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
     static bool MenuShown() => Menu().transform.Find("Panel").gameObject.activeSelf && GameObject.Find("Canvas/UI_Battle") == null;
     static float Progress() => SingtonTemplet<LevelModel>.Instance.GetUpdateProgress();
-    static List<GameObject> Live(params string[] pools) => pools.SelectMany(p => SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(p)).ToList();
     static List<GameObject> RingPieces() => Live("CircleOnePool", "CircleTwoPool", "CircleThreePool", "CircleFourPool");
     static List<GameObject> Obstacles() => Live("ObstacleOnePool", "ObstacleTwoPool", "ObstacleThreePool", "ObstacleFourPool");
     static bool ObstacleLive() => Obstacles().Count > 0;
     static bool ResultButtonsShown() => !Shown("Battling") && (Shown("BigLevel/Get") || Shown("BigLevel/GOPlane"));
-
-    static void StartBattle()
-    {
-        Host.Press("StartBtn");
-        Host.Frame();
-        Host.Release();
-    }
-
-    /// <summary>
-    /// Holds fire half a second at a time until done; diamonds that come reach a ring and bullets
-    /// reach the black hole, as the physics engine would report.
-    /// </summary>
-    static void PlayUntil(Func<bool> done)
-    {
-        for (int frame = 0; !done(); frame++)
-        {
-            Assert.True(frame < 5000, "never reached");
-            if (frame % 50 == 0)
-                Host.Press();
-            else if (frame % 50 == 25)
-                Host.Release();
-            Host.Frame();
-            List<GameObject> pieces = RingPieces();
-            foreach (GameObject diamond in Live("DiamondPool"))
-                if (pieces.Count > 0)
-                    Host.Trigger(diamond, pieces[0].transform.Find("zhuan").gameObject);
-            foreach (GameObject hole in Live("BlackHolePool"))
-                foreach (GameObject bullet in Live("BulletPool"))
-                    Host.Trigger(bullet, hole);
-        }
-        Host.Release();
-        Host.Frame();
-    }
 
     /// <summary>
     /// Fires and lets the first live bullet meet an obstacle, then runs until the battle view gives
@@ -226,13 +189,4 @@ public class ResultTests
         PlayUntil(() => !Shown("Battling"));
     }
 
-    static string Log(Action act)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try { act(); }
-        finally { Console.SetOut(console); }
-        return log.ToString();
-    }
 }

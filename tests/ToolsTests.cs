@@ -7,6 +7,7 @@ using CultureUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameWorld;
 
 public class ToolsTests
 {
@@ -150,7 +151,7 @@ public class ToolsTests
     public void BigLevelResultSlidesTheLevelStripCountsUpTheGoldAndReportsTheClaim()
     {
         var counts = new List<string>();
-        string log = Capture(() =>
+        string log = Log(() =>
         {
             GameWorld.Boot();
             Assert.Equal("1@0 2@140", Strip());
@@ -265,7 +266,7 @@ public class ToolsTests
     {
         // Away for long (paid as the 120-minute cap) with planets earning 10 a minute.
         GameWorld.BootToMenu(("MyMoney", 1000f), ("MyPlanetNum_1", 5), ("OnlineTimeStamp", "0"));
-        string log = Capture(() =>
+        string log = Log(() =>
         {
             Menu.AddOfflineMoney(3);
             Host.Run(0.5f);
@@ -322,11 +323,6 @@ public class ToolsTests
         return particles;
     }
 
-    static List<GameObject> Live(string pool)
-    {
-        return SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(pool);
-    }
-
     // The level-number badges on show, as "number@x" from left to right.
     static string Strip()
     {
@@ -341,22 +337,6 @@ public class ToolsTests
     static UIVertex Vertex(float x, float y)
     {
         return new UIVertex { position = new Vector3(x, y, 0f), color = new Color32(255, 255, 255, 255) };
-    }
-
-    static string Capture(Action act)
-    {
-        TextWriter old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
     }
 
     static string[] Dots(string log)
