@@ -8,8 +8,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Starts the game: dotnet run --project example -- [seconds of game time] [PlayerPrefs file]
-/// Prints the game's log, and a line whenever what the player would see changes.
+/// Starts the game: dotnet run --project example -- [seconds of game time] [PlayerPrefs file] [fire]
+/// Prints the game's log, and a line whenever what the player would see changes. With "fire",
+/// the player's finger holds the screen half of every second, and the contacts the physics
+/// engine would report reach the game.
 /// </summary>
 public static class Program
 {
@@ -18,10 +20,20 @@ public static class Program
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 10f;
         Host.SetPrefsFile(args.Length > 1 ? args[1] : "game.prefs");
         Scene.Load();
+        bool fire = args.Length > 2 && args[2] == "fire";
         var seen = new Dictionary<string, string>();
-        for (float t = 0f; t < seconds; t += 0.1f)
+        for (int step = 0; step * 0.1f < seconds; step++)
         {
-            Host.Run(0.1f);
+            if (fire && step % 10 == 0)
+                Host.Press();
+            else if (fire && step % 10 == 5)
+                Host.Release();
+            for (int frame = 0; frame < 5; frame++)
+            {
+                Host.Frame();
+                if (fire)
+                    Scene.Contacts();
+            }
             foreach (var fact in Facts())
             {
                 if (!seen.TryGetValue(fact.Key, out string last) || last != fact.Value)
@@ -45,6 +57,7 @@ public static class Program
             : "shown, " + Text(menu.transform, "LevelNum") + ", money " + Text(menu.transform, "MoneyTxt"));
         GameObject battle = GameObject.Find("Canvas/UI_Battle");
         yield return Fact("battle", battle == null ? "-" : Text(battle.transform, "Global/LevelInfo/LevelNum") + " " + Text(battle.transform, "Global/LevelInfo/LevelPro") + ", gold " + Text(battle.transform, "Global/GoldInfo/Gold"));
+        yield return Fact("result", GameObject.Find("Canvas/UI_Battle/BigLevel") == null ? "-" : "shown, gold " + Text(battle.transform, "BigLevel/PowerBg/PowerNum"));
     }
 
     static string Text(Transform root, string path)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using CultureUI;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -75,5 +77,29 @@ public static class Scene
     static GameObject Prefab(string path)
     {
         return (GameObject)Resources.Load("Prefab/" + path);
+    }
+
+    static readonly HashSet<GameObject> s_Touching = new HashSet<GameObject>();
+
+    /// <summary>
+    /// The contacts the physics engine would report this frame, once each: diamonds meeting the
+    /// ring, bullets reaching the black hole.
+    /// </summary>
+    public static void Contacts()
+    {
+        s_Touching.RemoveWhere(o => !o || !o.activeInHierarchy);
+        GameObject ring = Live(PoolConfig.R_CircleOnePool, PoolConfig.R_CircleTwoPool, PoolConfig.R_CircleThreePool, PoolConfig.R_CircleFourPool).FirstOrDefault();
+        foreach (GameObject diamond in Live(PoolConfig.R_DiamondPool))
+            if (ring != null && s_Touching.Add(diamond))
+                Host.Trigger(diamond, ring.transform.Find("zhuan").gameObject);
+        foreach (GameObject hole in Live(PoolConfig.R_BlackHolePool))
+            foreach (GameObject bullet in Live(PoolConfig.R_BullePool))
+                if (s_Touching.Add(bullet))
+                    Host.Trigger(bullet, hole);
+    }
+
+    static List<GameObject> Live(params string[] pools)
+    {
+        return pools.SelectMany(p => SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(p)).ToList();
     }
 }

@@ -139,8 +139,8 @@ public static class GameWorld
     }
 
     /// <summary>
-    /// Holds fire half a second at a time until done; diamonds that come reach a ring and bullets
-    /// reach the black hole, as the physics engine would report.
+    /// Holds fire half a second at a time until done, with the contacts the physics engine would
+    /// report (the example's).
     /// </summary>
     public static void PlayUntil(Func<bool> done)
     {
@@ -152,13 +152,7 @@ public static class GameWorld
             else if (frame % 50 == 25)
                 Host.Release();
             Host.Frame();
-            List<GameObject> pieces = Live(PoolConfig.R_CircleOnePool, PoolConfig.R_CircleTwoPool, PoolConfig.R_CircleThreePool, PoolConfig.R_CircleFourPool);
-            foreach (GameObject diamond in Live(PoolConfig.R_DiamondPool))
-                if (pieces.Count > 0)
-                    Host.Trigger(diamond, pieces[0].transform.Find("zhuan").gameObject);
-            foreach (GameObject hole in Live(PoolConfig.R_BlackHolePool))
-                foreach (GameObject bullet in Live(PoolConfig.R_BullePool))
-                    Host.Trigger(bullet, hole);
+            Scene.Contacts();
         }
         Host.Release();
         Host.Frame();
