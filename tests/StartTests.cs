@@ -21,6 +21,7 @@ public class StartTests
         SynthesisUI menu = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         Assert.True(menu.transform.Find("Panel").gameObject.activeSelf);
         Assert.Equal("LEVEL 2", menu.transform.Find("LevelNum").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("120", menu.transform.Find("MoneyTxt").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Null(GameObject.Find("Canvas/UI_Battle"));
     }
 }
