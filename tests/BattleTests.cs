@@ -199,6 +199,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void TappingTheExGaugeBeforeItsUnlockLevelShowsTheLockPrompt()
+    {
+        GameWorld.BootToMenu(("levelId", 2), ("BlackChangeSpeed", 1));
+        StartFromMenu();
+        Host.Run(1.5f);
+
+        Host.Tap(Battle("Battling/EX/EXSlider").GetComponent<Button>());
+        Assert.True(Shown("Guide/EXSockPrompt"));
+        Host.Run(1.1f);
+        Assert.False(Shown("Guide/EXSockPrompt"));
+        Assert.Equal(PropType.None, PropManager.Instance.CurPropType);
+    }
+
+    [Fact]
     public void AFullExGaugeTappedShakesTheCameraThenTheShipFiresThroughObstaclesUntilItDrains()
     {
         GameWorld.BootToMenu(("levelId", 3), ("OrangeDiamond", 1));

@@ -235,12 +235,17 @@ public class LanguageAndWelfareTests
         Assert.False(BattleGuide("ContinueLongPressGuide").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("ContinueLongPress"));
 
-        // In big level 3 the EX gauge fills and shows the EX hint; using EX dismisses it and counts it.
-        PlayUntil(ResultShown);
-        Host.Tap(GameObject.Find("Canvas/UI_Battle/BigLevel/Get").GetComponent<Button>());
-        Host.Frame();
-        Menu().OnClickStartBtn();
-        PlayUntil(() => BattleGuide("EXGuide").activeSelf);
+        // From big level 3 on the EX gauge fills and shows the EX hint; using EX dismisses it and counts it.
+        while (!BattleGuide("EXGuide").activeSelf)
+        {
+            PlayUntil(() => ResultShown() || BattleGuide("EXGuide").activeSelf);
+            if (ResultShown())
+            {
+                Host.Tap(GameObject.Find("Canvas/UI_Battle/BigLevel/Get").GetComponent<Button>());
+                Host.Frame();
+                Menu().OnClickStartBtn();
+            }
+        }
         Host.Tap(GameObject.Find("Canvas/UI_Battle/Battling/EX/EXSlider").GetComponent<Button>());
         Assert.False(BattleGuide("EXGuide").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("EXIndex"));

@@ -13,7 +13,7 @@ public class MenuTests
     [Fact]
     public void UpgradeBoughtInTheMenuPowersTheNextBattle()
     {
-        GameWorld.BootToMenu(("levelId", 3), ("MyMoney", 500f));
+        GameWorld.BootToMenu(("levelId", 4), ("MyMoney", 500f));
         SynthesisUI menu = Menu();
 
         menu.OnClickAttributeBtn(2);
@@ -32,7 +32,7 @@ public class MenuTests
     [Fact]
     public void UpgradeWithTooLittleMoneyBuysNothing()
     {
-        GameWorld.BootToMenu(("levelId", 3), ("MyMoney", 29f));
+        GameWorld.BootToMenu(("levelId", 4), ("MyMoney", 29f));
         SynthesisUI menu = Menu();
 
         menu.OnClickAttributeBtn(2);
@@ -48,7 +48,7 @@ public class MenuTests
     [InlineData(300003, "Lv3", "150", false)] // past the last Develop row: maxed, shows the last row, no buy button
     public void SavedUpgradeLevelIsLookedUpInDevelop(int savedId, string level, string cost, bool canBuy)
     {
-        GameWorld.BootToMenu(("levelId", 3), ("AttributeId_2", savedId), ("MyMoney", 1000f));
+        GameWorld.BootToMenu(("levelId", 4), ("AttributeId_2", savedId), ("MyMoney", 1000f));
         SynthesisUI menu = Menu();
 
         menu.OnClickAttributeBtn(2);

@@ -63,6 +63,8 @@ public class ResultTests
         Tap("Fail/GiveUp");
         Assert.True(MenuShown());
         Assert.Equal("LEVEL 1", Menu().transform.Find("LevelNum").GetComponent<Text>().text);
+        // The camera is back at its menu place behind the ship, so the next pull-back starts there.
+        Assert.Equal(SingtonTemplet<WeaponModel>.Instance.CurWeapon.transform.position.z - Camera.main.GetComponent<CameraFlow>().PlaneCameraDisZ, Camera.main.transform.position.z, 3);
     }
 
     [Theory]
