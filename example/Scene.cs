@@ -98,7 +98,10 @@ public static class Scene
                     Host.Trigger(bullet, hole);
     }
 
-    static List<GameObject> Live(params string[] pools)
+    /// <summary>
+    /// The live objects of these pools.
+    /// </summary>
+    public static List<GameObject> Live(params string[] pools)
     {
         return pools.SelectMany(p => SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(p)).ToList();
     }

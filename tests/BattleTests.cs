@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static GameWorld;
+using static Scene;
 
 public class BattleTests
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using CultureUI;
 using UnityEngine;
@@ -93,14 +92,6 @@ public static class GameWorld
     public static SynthesisUI Menu()
     {
         return UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
-    }
-
-    /// <summary>
-    /// The live objects of these pools.
-    /// </summary>
-    public static List<GameObject> Live(params string[] pools)
-    {
-        return pools.SelectMany(p => SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(p)).ToList();
     }
 
     /// <summary>
