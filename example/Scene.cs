@@ -52,7 +52,8 @@ public static class Scene
 
     /// <summary>
     /// What the editor stored in the prefabs and the game reads: the ship stands in front of the
-    /// planet, the colliders carry the tags the trigger handlers compare, and panels wait hidden.
+    /// planet, the colliders carry the tags the trigger handlers compare, panels wait hidden, and
+    /// the labels that no code fills carry their language row and fonts.
     /// </summary>
     static void Prefabs()
     {
@@ -72,6 +73,17 @@ public static class Scene
         // the menu shows them when they are due.
         foreach (string hidden in new[] { "Panel/OfflinePanelBg", "Panel/TimeLimitedWelfarePanelBg", "Panel/TimeLimitedFlowWelfareBtn" })
             Prefab("UIPrefab/SynthesisUI").transform.Find(hidden).gameObject.SetActive(false);
+        Label(Prefab("UIPrefab/SynthesisUI").transform.Find("StartBtn/Text"), 3);
+        Label(Prefab("UIPrefab/SettingUI").transform.Find("Title"), 4);
+    }
+
+    /// <summary>
+    /// A label that follows the language: its Language row, and a Chinese and an English font.
+    /// </summary>
+    static void Label(Transform label, int languageId)
+    {
+        label.gameObject.AddComponent<LanguageInfo>().Id = languageId;
+        label.gameObject.AddComponent<FontInfo>();
     }
 
     static GameObject Prefab(string path)

@@ -328,16 +328,16 @@ public class BattleUI : MonoBehaviour
     }
 
     /// <summary>
-    /// The gold values are recomputed every frame, so the result screen and the reward reports
-    /// always use the latest level gold. Extramoney is a percentage: 200 gold with Extramoney 25
-    /// gives curAddGold 250, and the displayed total is 450.
+    /// The gold values are recomputed every frame, so the result screen, the reward reports and
+    /// the payment always use the latest level gold. Extramoney, of the plane in use, is a
+    /// percentage: 200 gold with Extramoney 25 gives curAddGold 250, the figure shown and paid.
     /// </summary>
     void Update() 
     {
         UpdateProgress();//更新进度
         FailTime();//失败倒计时
         curGold = (int)CurLevelGold;
-        curAddGold = (int)(CurLevelGold * (1f + levelManager.synthesisUI.GetSpaceShipData().Extramoney / 100f));
+        curAddGold = (int)(CurLevelGold * (1f + levelManager.synthesisUI.GetUsingSpaceShipData().Extramoney / 100f));
         // While the fragment tween runs, its value is copied to the bar each frame. A full count
         // forces the bar to 1, so float rounding cannot leave it short.
         if (IsUpdateFrameSize)
@@ -373,15 +373,15 @@ public class BattleUI : MonoBehaviour
             CurLevelBG.SetActive(true);
             SingtonTemplet<LevelTypeManager>.Instance.SetLevelType(LevelType.Normal);
         }
-        // Pays the raw level gold, multiplied by 3 for the triple claim. The gold is reset right
-        // after, so the payment has to come first.
+        // Pays the level gold with the plane's income bonus, multiplied by 3 for the triple claim.
+        // The gold is reset right after, so the payment has to come first.
         if (isThree)
         {
-            levelManager.synthesisUI.RefreshMyMoney(GetLevelGold() * 3);
+            levelManager.synthesisUI.RefreshMyMoney(curAddGold * 3);
         }
         else
         {
-            levelManager.synthesisUI.RefreshMyMoney(GetLevelGold());
+            levelManager.synthesisUI.RefreshMyMoney(curAddGold);
         }
         ResetGold();
         // The black-hole fragments are claimed here too, so a later result does not add them again.
@@ -402,10 +402,10 @@ public class BattleUI : MonoBehaviour
     /// </summary>
     public void OnClickThreeAfterGet()
     {
-        DotManager.Instance.SDKDotRecordSend(DotManager.LevelSuccessResult, "money", ((curGold+curAddGold) * 3).ToString(), "ship", CurGetFrameNum.ToString(), "level", SingtonTemplet<LevelModel>.Instance.CurTotalLevelId.ToString());
+        DotManager.Instance.SDKDotRecordSend(DotManager.LevelSuccessResult, "money", (curAddGold * 3).ToString(), "ship", CurGetFrameNum.ToString(), "level", SingtonTemplet<LevelModel>.Instance.CurTotalLevelId.ToString());
         AudioManager.PlayAudioEffectA(AudioConfig.ThreeGet);
-        // From a normal win this pays three times the raw level gold. From a failure it only gives
-        // up the level.
+        // From a normal win this pays three times the level gold with the bonus. From a failure it
+        // only gives up the level.
         WaitThreeGet();
         IsFailEnterBigResult = false;
         ResultAfterEffect();
@@ -436,7 +436,7 @@ public class BattleUI : MonoBehaviour
     /// </summary>
     public void OnClickAfterGet()
     {
-        DotManager.Instance.SDKDotRecordSend(DotManager.LevelSuccessResult, "money", (curGold+curAddGold).ToString(), "ship", CurGetFrameNum.ToString(), "level", SingtonTemplet<LevelModel>.Instance.CurTotalLevelId.ToString());
+        DotManager.Instance.SDKDotRecordSend(DotManager.LevelSuccessResult, "money", curAddGold.ToString(), "ship", CurGetFrameNum.ToString(), "level", SingtonTemplet<LevelModel>.Instance.CurTotalLevelId.ToString());
         AudioManager.PlayAudioEffectA(AudioConfig.ThreeGet);
         Get.gameObject.SetActive(false);
         OnClickBigNext(false);
@@ -624,10 +624,10 @@ public class BattleUI : MonoBehaviour
     {
         yield return new WaitForSeconds(0);
         PowerObj.SetActive(true);
-        // Counts the label up from 0 to base plus bonus. The triple label shows three times that
-        // total.
-        UIEffectManager.Instance.GoldEffect(BigLevelGold, 0, curGold + curAddGold, GoldPlus);
-        ThreeGold.text = CultureUI.UIManager.Instance.GetNumberString((curGold + curAddGold) * 3);
+        // Counts the label up from 0 to the gold with the bonus. The triple label shows three times
+        // that.
+        UIEffectManager.Instance.GoldEffect(BigLevelGold, 0, curAddGold, GoldPlus);
+        ThreeGold.text = CultureUI.UIManager.Instance.GetNumberString(curAddGold * 3);
         GoldPlusEnd();
     }
     void AddCurGoldEnd() 

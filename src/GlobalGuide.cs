@@ -174,14 +174,14 @@ public class GlobalGuide : MonoBehaviour
         synthesisUI.OnClickAttributeBuyBtn();
     }
     /// <summary>
-    /// Runs only once step 1 has been recorded as shown. It moves the shared rect highlight by
-    /// (100, 80) for the next target before opening step 2, so the new offsets are in place when
-    /// the panel reappears.
+    /// Each step closes only while it is up, its button showing for the player. Step 1 moves the
+    /// shared rect highlight by (100, 80) for the next target before opening step 2, so the new
+    /// offsets are in place when the panel reappears.
     /// </summary>
     public void CloseCultivatePanel1()
     {
         if(SingtonTemplet<LevelModel>.Instance.CurTotalLevelId == 7 && SingtonTemplet<LevelModel>.Instance.CurLevelIndex == 1 &&
-        GuideConfig.GetGuideState(GuideConfig.CultivateClick1))
+        CultivateClickPanelBtn1.gameObject.activeSelf)
         {
             CultivateClick1.SetActive(false);
             CultivateClickPanel.gameObject.SetActive(false);
@@ -195,7 +195,7 @@ public class GlobalGuide : MonoBehaviour
     public void CloseCultivatePanel2()
     {
         if (SingtonTemplet<LevelModel>.Instance.CurTotalLevelId == 7 && SingtonTemplet<LevelModel>.Instance.CurLevelIndex == 1 &&
-        GuideConfig.GetGuideState(GuideConfig.CultivateClick2))
+        CultivateClickPanelBtn2.gameObject.activeSelf)
         {
             CultivateClick2.SetActive(false);
             CultivateClickPanel.gameObject.SetActive(false);
@@ -211,7 +211,7 @@ public class GlobalGuide : MonoBehaviour
     public void CloseCultivatePanel3()
     {
         if (SingtonTemplet<LevelModel>.Instance.CurTotalLevelId == 7 && SingtonTemplet<LevelModel>.Instance.CurLevelIndex == 1 &&
-        GuideConfig.GetGuideState(GuideConfig.CultivateClick3))
+        CultivateClickPanelBtn3.gameObject.activeSelf)
         {
             CultivateClick3.SetActive(false);
             CultivateClickPanel.gameObject.SetActive(false);

@@ -701,9 +701,9 @@ public class LevelManager : MonoBehaviour
         {
             return;
         }
-        // Rings are spawned in batches of CycleTimeCount per call until index reaches CurCount;
-        // index advances only when the pooled object has a CircleInfo, so a missing component
-        // yields no progress.
+        // Rings are spawned in batches of CycleTimeCount per call, a batch stopping at the ring's
+        // last slot (CurCount); index advances only when the pooled object has a CircleInfo, so a
+        // missing component yields no progress.
         if (index < CurCount)
         {
             //修改时间间隔
@@ -711,7 +711,7 @@ public class LevelManager : MonoBehaviour
             {
                 SingtonTemplet<LevelModel>.Instance.GetSpeedData();
             }
-            for (int i = 0; i < SingtonTemplet<LevelModel>.Instance.CycleTimeCount; i++)
+            for (int i = 0; i < SingtonTemplet<LevelModel>.Instance.CycleTimeCount && index < CurCount; i++)
             {
                 CircleInfo obj = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.GetCirclePool(SingtonTemplet<LevelModel>.Instance.CurCycle), Vector3.zero).GetComponent<CircleInfo>();
                 if (obj != null)
@@ -1086,9 +1086,9 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// At the end of a big level that has a special stage, EX is turned off first. The first visit
-    /// switches the level type to Special and returns through the small-level screen; a second
-    /// visit, already Special, shows the black hole result.
+    /// At the end of a big level, EX is turned off first (Update then gives input back). With a
+    /// special stage, the first visit switches the level type to Special and returns through the
+    /// small-level screen; a second visit, already Special, shows the black hole result.
     /// </summary>
     private void ShowSuccessUI()
     {
@@ -1098,15 +1098,15 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
+            //退出EX模式
+            if (SingtonTemplet<PropManager>.Instance.CurPropType == PropType.EX)
+            {
+                SingtonTemplet<PropManager>.Instance.SetPropType(PropType.None);
+                battleUI.HideEXTime();  //隐藏UI界面EX倒计时
+                weaponMangaer.HideExIdleEffect();  //飞船Live2d动画隐藏
+            }
             if (SingtonTemplet<JsonManager>.Instance.IsExitSpecialLevel(SingtonTemplet<LevelModel>.Instance.CurTotalLevelId) == true)
             {
-                //退出EX模式
-                if (SingtonTemplet<PropManager>.Instance.CurPropType == PropType.EX)
-                {
-                    SingtonTemplet<PropManager>.Instance.SetPropType(PropType.None);
-                    battleUI.HideEXTime();  //隐藏UI界面EX倒计时
-                    weaponMangaer.HideExIdleEffect();  //飞船Live2d动画隐藏
-                }
                 if (SingtonTemplet<LevelTypeManager>.Instance.CurLevelType != LevelType.Special)
                 {
                     SingtonTemplet<LevelTypeManager>.Instance.SetLevelType(LevelType.Special);
@@ -1436,7 +1436,7 @@ public class LevelManager : MonoBehaviour
         SingtonTemplet<LevelModel>.Instance.CycleIntervalTime = 0.02f;
         SingtonTemplet<LevelModel>.Instance.EXSingle = 1;
         SingtonTemplet<LevelModel>.Instance.EXTotalUseTime = 5;
-        SingtonTemplet<LevelModel>.Instance.WeaponPower = synthesisUI.GetSpaceShipData().Power;
+        SingtonTemplet<LevelModel>.Instance.WeaponPower = synthesisUI.GetUsingSpaceShipData().Power;
         SingtonTemplet<LevelModel>.Instance.WeaponPower = SingtonTemplet<LevelModel>.Instance.WeaponPower * (1 + (float.Parse(synthesisUI.m_AttributeDataList[0].Parameter) / 100));
         Debug.Log("暴击值=" + float.Parse(synthesisUI.m_AttributeDataList[1].Parameter) / 100);
         // Crit chance has two slopes: a parameter under 15 is halved (10 gives 5), above that it

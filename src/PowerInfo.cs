@@ -229,6 +229,11 @@ public class PowerInfo : MonoBehaviour
                 SingtonTemplet<PowerModel>.Instance.IsPower = true;
                 // The collider must have a parent that itself has a parent, or this throws.
                 GetCycleIndexDeal(other.transform.parent);
+                // The pieces already laid at and past the orb leave the ring, so their count leaves
+                // the progress; they are laid and counted again once the orb breaks.
+                int counted = levelManager.index - SingtonTemplet<PowerModel>.Instance.PowerIndex;
+                SingtonTemplet<LevelModel>.Instance.CurRealCompleteCount -= counted;
+                SingtonTemplet<LevelModel>.Instance.CurTempCompleteCount -= counted;
                 // The index is the truncated Pos, so Pos 3.7 gives 3.
                 levelManager.index= SingtonTemplet<PowerModel>.Instance.PowerIndex;
         }

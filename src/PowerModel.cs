@@ -75,8 +75,8 @@ public class PowerModel : SingtonTemplet<PowerModel>
             {
                 AudioManager.PlayAudioEffectB(AudioConfig.Fragmentation);
                 IsPower = false;
-                // When the target breaks, levelManager.index is set to PowerIndex - 1.
-                SingtonTemplet<LevelModel>.Instance.levelManager.index = PowerIndex - 1;
+                // When the target breaks, the ring goes on from the orb's slot, PowerIndex.
+                SingtonTemplet<LevelModel>.Instance.levelManager.index = PowerIndex;
                 CurTriggerPowerInfo.HideNum();
                 CurTriggerPowerInfo.ShowPowerEffect();
                 CurTriggerPowerInfo.ShowCritEffect();

@@ -47,6 +47,10 @@ public class BattleTests
         Assert.Equal(36, Live(PoolConfig.R_CircleOnePool).Count);
         // Big level 1 has 36+48+60 pieces in small level 1 and 36+48 in small level 2.
         Assert.Equal("15%", Text("Global/LevelInfo/LevelPro"));
+        // A crit burst of 9 on the second ring stops at its last slot.
+        FireUntil(() => Model.CurCycle == 2);
+        Assert.Equal(48, Live(PoolConfig.R_CircleTwoPool).Count);
+        Assert.Equal("36%", Text("Global/LevelInfo/LevelPro"));
         FireUntil(() => Model.CurCycle == 3);
         Assert.Equal("63%", Text("Global/LevelInfo/LevelPro"));
     }
@@ -85,10 +89,13 @@ public class BattleTests
         Text number = GameObject.Find("Canvas/UI_Battle/PowerPool").GetComponentsInChildren<Text>().Single(t => t.name == "PromptDesc");
         Assert.Equal("60", number.text);
 
-        // The ring reaches the orb at its slot (18), then each bullet takes the ship's power 10 x 1.1.
+        // The ring reaches the orb at its slot (18), the pieces from there on leave the ring and the
+        // progress, then each bullet takes the equipped plane 1's power 10 x 1.1 (plane 2 is being collected).
         Host.Press();
-        Assert.True(RunUntil(() => Live(PoolConfig.R_CircleOnePool).Count > 18, 1f));
+        Assert.True(RunUntil(() => Live(PoolConfig.R_CircleOnePool).Count > 19, 1f));
         Host.Trigger(Live(PoolConfig.R_CircleOnePool)[18].transform.Find("zhuan").gameObject, orb);
+        Host.Frame();
+        Assert.Equal(18, Live(PoolConfig.R_CircleOnePool).Count);
         string progress = Text("Global/LevelInfo/LevelPro");
         Assert.True(RunUntil(() => number.text != "60", 1f));
         Assert.Equal("49", number.text);
@@ -97,6 +104,10 @@ public class BattleTests
         Assert.True(RunUntil(() => Text("Global/LevelInfo/LevelPro") != progress, 1f));
         Host.Release();
         Assert.True(RunUntil(() => Live(PoolConfig.R_PowerPool).Count == 0, 3f));
+        // Each slot is laid and counted once: 36 of big level 2's 168 pieces.
+        FireUntil(() => Model.CurCycle == 1);
+        Assert.Equal(36, Live(PoolConfig.R_CircleOnePool).Count);
+        Assert.Equal("21%", Text("Global/LevelInfo/LevelPro"));
     }
 
     [Fact]
@@ -254,6 +265,29 @@ public class BattleTests
         Assert.Equal(2, Model.CurLevelIndex);
         Host.Run(0.5f);
         Assert.Empty(Live(PoolConfig.R_BullePool));
+    }
+
+    [Fact]
+    public void ExStillRunningWhenABigLevelEndsEndsThereAndGivesTheInputBack()
+    {
+        GameWorld.BootToMenu(("levelId", 5), ("BlackChange", 1), ("EXFirstAchieve", 1));
+        StartFromMenu();
+        Host.Run(1.5f);
+        FireUntil(() => Model.CurLevelIndex == 2 && Model.CurCycle == 2 && Model.PlaneIsReady);
+        // The gauge was filled on earlier levels; EX lasts longer than the last ring.
+        Battle("Battling/EX/EXSlider/top").GetComponent<Image>().fillAmount = 1f;
+        Host.Tap(Battle("Battling/EX/EXSlider").GetComponent<Button>());
+        Assert.Null(GameObject.Find("EventSystem"));
+
+        Assert.True(RunUntil(() => Shown("BigLevel/Get"), 20f));
+        Assert.Equal(PropType.None, SingtonTemplet<PropManager>.Instance.CurPropType);
+        Assert.NotNull(GameObject.Find("EventSystem"));
+        Host.Tap(Battle("BigLevel/Get").GetComponent<Button>());
+        Host.Run(1f);
+        Assert.Empty(Live(PoolConfig.R_BullePool));
+        StartFromMenu();
+        Host.Run(1.5f);
+        Assert.Equal("LEVEL6", Text("Global/LevelInfo/LevelNum"));
     }
 
     static LevelModel Model

@@ -23,13 +23,13 @@ public class LanguageAndWelfareTests
         menu.OnClickWelfareBtn();
         WelfareUI welfare = UIManager.Instance.GetUIForm<WelfareUI>((int)UIFormId.WelfareUI);
         Assert.Equal("300", Text(welfare, "SpMoney"));
-        Assert.Equal("Falcon fragment", Text(welfare, "SpName"));
+        Assert.Equal("Thunder fragment", Text(welfare, "SpName"));
 
         float money = PlayerPrefs.GetFloat("MyMoney");
         welfare.OnClickGetBtn();
 
         Assert.Equal(money + 300, PlayerPrefs.GetFloat("MyMoney"));
-        Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_2"));
         Assert.Equal(0, PlayerPrefs.GetInt("CanShip"));
         Assert.Equal(10, PlayerPrefs.GetInt("JiaCheng"));
         Assert.False(welfare.gameObject.activeSelf);
@@ -42,6 +42,8 @@ public class LanguageAndWelfareTests
     [InlineData(130, 600, 300, 0, 10)]
     // the ship cooldown is over: a fragment again, with the running bonus
     [InlineData(900, 60, 360, 1, 30)]
+    // a fragment while the bonus has lapsed: the bonus starts again at 10 with its timer
+    [InlineData(900, 700, 300, 1, 10)]
     public void WelfarePayoutFollowsTheShipCooldownAndTheBonus(int shipAge, int bonusAge, float pay, int fragments, int bonus)
     {
         GameWorld.BootToMenu(("levelId", 3), ("MyPlanetNum_1", 5), ("CanShip", 0), ("JiaCheng", 20));
@@ -54,7 +56,7 @@ public class LanguageAndWelfareTests
         welfare.OnClickGetBtn();
 
         Assert.Equal(money + pay, PlayerPrefs.GetFloat("MyMoney"));
-        Assert.Equal(fragments, PlayerPrefs.GetInt("MyShipNum_1"));
+        Assert.Equal(fragments, PlayerPrefs.GetInt("MyShipNum_2"));
         Assert.Equal(bonus, PlayerPrefs.GetInt("JiaCheng"));
     }
 
@@ -99,8 +101,8 @@ public class LanguageAndWelfareTests
     }
 
     [Theory]
-    [InlineData(false, 108)]
-    [InlineData(true, 216)]
+    [InlineData(false, 118)]   // 108 with plane 1's income bonus of 10 %
+    [InlineData(true, 237)]
     public void BigLevelGoldIsDoubledWhileTheDoubleRewardRuns(bool boost, float paid)
     {
         GameWorld.BootToMenu(("levelId", 4), ("IsUnlock_1", 1));
@@ -152,24 +154,22 @@ public class LanguageAndWelfareTests
     }
 
     [Fact]
-    public void SwitchingTheLanguageRefreshesRegisteredTextsAndFonts()
+    public void SwitchingTheLanguageSwitchesTheScreensLabelsAndTheirFonts()
     {
         GameWorld.BootToMenu();
-        // A text of the settings screen as the editor set it up: its language id and its two fonts.
+        // Labels of the menu and the settings screen as the editor set them up: their language row and their two fonts.
         Menu().OnClickSettingBtn();
         SettingUI settings = UIManager.Instance.GetUIForm<SettingUI>(10001);
-        GameObject title = settings.transform.Find("Title").gameObject;
-        title.AddComponent<LanguageInfo>().Id = 17;
-        title.AddComponent<FontInfo>();
         Host.Frame();
-        Text text = title.GetComponent<Text>();
-        Assert.Equal("Planets", text.text);
-        Assert.Equal("EnglishFont", text.font.name);
+        Text start = Menu().transform.Find("StartBtn/Text").GetComponent<Text>();
+        Text title = settings.transform.Find("Title").GetComponent<Text>();
+        Assert.Equal(new[] { "Tap to start", "EnglishFont", "Settings", "EnglishFont" }, new[] { start.text, start.font.name, title.text, title.font.name });
 
         settings.OnClickLanguage();
+        Assert.Equal(new[] { "点击开始", "ChineseFont", "设置", "ChineseFont" }, new[] { start.text, start.font.name, title.text, title.font.name });
 
-        Assert.Equal("星球", text.text);
-        Assert.Equal("ChineseFont", text.font.name);
+        settings.OnClickLanguageClose();
+        Assert.Equal(new[] { "Tap to start", "EnglishFont", "Settings", "EnglishFont" }, new[] { start.text, start.font.name, title.text, title.font.name });
     }
 
     [Theory]
@@ -273,11 +273,15 @@ public class LanguageAndWelfareTests
         Host.Run(1f);
         Assert.Equal(new Vector2(-200f, -300f), Hole(panel));
 
+        // Step 3 stays up, with its highlight, until its own button is tapped.
         Host.Tap(GuideButton("CultivateClickPanelBtn2"));
         Assert.Equal(1, PlayerPrefs.GetInt("CultivateClick3"));
         Host.Run(1f);
+        Assert.True(GuideObject("CultivateClick3").activeSelf && panel.activeSelf && GuideObject("CultivateClickPanelHand3").activeSelf);
+        Assert.Equal(180f, panel.GetComponent<RectGuidanceController>()._targetOffsetX);
         Host.Tap(GuideButton("CultivateClickPanelBtn3"));
         Assert.Equal(200002, PlayerPrefs.GetInt("AttributeId_1"));
+        Assert.False(GuideObject("CultivateClick3").activeSelf || panel.activeSelf);
 
         // In battle the full-screen ring-layer guide closes its hole to the radius; a press closes it.
         GameObject circle = GuideObject("BlackMoreLayerPanel");
@@ -317,7 +321,7 @@ public class LanguageAndWelfareTests
         float money = PlayerPrefs.GetFloat("MyMoney");
         Host.Tap(GuideButton("WelfareBtn2"));
         Assert.Equal(money + 300, PlayerPrefs.GetFloat("MyMoney"));
-        Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_2"));
         Assert.False(panel.activeSelf);
     }
 

@@ -192,6 +192,7 @@ public class MenuTests
         second.OnClickUnlockBtn();
         Assert.Equal(1, PlayerPrefs.GetInt("IsUnlock_2"));
         Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_2"));
+        Assert.Equal("1/4", TextOf(second, "ChangeNum"));
         AssertEquipped(2, "Weapon2");
         Assert.True(UIManager.Instance.GetUIForm<PlaneGetUI>(10004).gameObject.activeSelf);
 

@@ -94,16 +94,22 @@ public class ResultTests
     [InlineData("ThreeGet", 3)]   // through the rewarded ad
     public void BigLevelResultPaysTheGoldAddsTheFragmentsAndStartsTheNextBigLevel(string button, int times)
     {
-        GameWorld.BootToMenu(("levelId", 2), ("IsUnlock_1", 1));
+        // A first launch: plane 1 is given and flown, plane 2 is the one being collected.
+        GameWorld.BootToMenu(("levelId", 2));
         StartFromMenu();
         PlayUntil(ResultButtonsShown);
         Assert.Equal("3/4", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
         Assert.Equal("Thunder fragment", Text("BigLevel/FrameBG/Name"));
         Assert.Equal(3, PlayerPrefs.GetInt("MyShipNum_2"));
         Assert.Equal("80", Text("Global/GoldInfo/Gold"));   // 6 diamonds of 5 on the planets, 10 from the black hole
+        // With plane 1's income bonus of 10 %: counted up, reported and paid alike.
+        Host.Run(1f);
+        Assert.Equal("88", Text("BigLevel/PowerBg/PowerNum"));
+        Assert.Equal("264", Text("BigLevel/ThreeGet/ThreeGold"));
 
-        Tap("BigLevel/" + button);
-        Assert.Equal(80f * times, PlayerPrefs.GetFloat("MyMoney"));
+        string log = Log(() => Tap("BigLevel/" + button));
+        Assert.Contains("Dot LevelSuccessResult money=" + 88 * times + " ", log);
+        Assert.Equal(88f * times, PlayerPrefs.GetFloat("MyMoney"));
         Assert.Equal(3, PlayerPrefs.GetInt("levelId"));
         Host.Frame();
         Assert.True(MenuShown());
@@ -113,15 +119,15 @@ public class ResultTests
     [Fact]
     public void ACompletePlaneOffersTheHangar()
     {
-        GameWorld.BootToMenu(("levelId", 2));
+        GameWorld.BootToMenu(("levelId", 2), ("MyShipNum_2", 1));
         StartFromMenu();
         PlayUntil(ResultButtonsShown);
-        Assert.Equal("1/1", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
+        Assert.Equal("4/4", Text("BigLevel/FrameBG/ScrollBarBG/ChangeNum"));
         Assert.False(Shown("BigLevel/Get"));
 
         Tap("BigLevel/GOPlane");
         Assert.True(Menu().transform.Find("Panel/ChangePanel").gameObject.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("MyShipNum_1"));
+        Assert.Equal(4, PlayerPrefs.GetInt("MyShipNum_2"));
     }
 
     [Fact]

@@ -291,8 +291,8 @@ public class ToolsTests
         Assert.NotEqual(0, Level.GetCurColorId());
         Assert.Equal(Level.GetCurColorId(), Level.GetLevelColor().Id);
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, new[] { 1, 2, 3, 4, 5 }.Select(id => json.GetUnLockData(id).Id));
-        Assert.Equal("Falcon", SingtonTemplet<LanuageManager>.Instance.GetLanguageDesc(int.Parse(Menu.GetSpaceShipData().Name)));
-        Assert.Equal(1, Menu.GetNeedShipNum());
+        Assert.Equal("Thunder", SingtonTemplet<LanuageManager>.Instance.GetLanguageDesc(int.Parse(Menu.GetSpaceShipData().Name)));
+        Assert.Equal(4, Menu.GetNeedShipNum());
         Assert.Equal(2 * 3f, Menu.GetSpeedMoneyNum());
         json.DeserializeJsonToList(json.DeserializeJsonToList<DevelopModelInfo, Develop>(), out Dictionary<int, Develop> develop);
         Assert.All(new[] { 100001, 200001, 300001, 400001, 500001 }, id => Assert.True(develop.ContainsKey(id)));

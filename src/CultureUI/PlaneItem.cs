@@ -268,8 +268,8 @@ namespace CultureUI
             IsUse(true);
             m_SynthesisUI.SetUsingPlane(m_PlaneItemData.ID);
             // Spends the needed pieces; leftover pieces remain, such as 7 owned and 5 needed
-            // leaving 2, and the new count is saved but not redrawn here.
-            m_PlaneItemData.MyNum -= m_PlaneItemData.NeedNum;
+            // leaving 2, and the card shows the saved count.
+            SetMyMum(m_PlaneItemData.MyNum - m_PlaneItemData.NeedNum);
             m_SynthesisUI.SetPlaneRedPoint();
             // Passes SynthesisUI so the reward screen can read ship data and send the reward back.
             UIManager.Instance.OpenUIForm<PlaneGetUI>(10004, "PlaneGetUI", m_SynthesisUI);

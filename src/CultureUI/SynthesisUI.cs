@@ -563,10 +563,9 @@ namespace CultureUI
 				m_ItemMap.Add(id, scrollItemTestBtn);
 			}
 
-			SetShipId();
-
-
+			// A first launch unlocks plane 1 before the plane to collect is chosen among the locked ones.
 			InitUsingName();
+			SetShipId();
 			SetPlaneRedPoint();
 			SingtonTemplet<WeaponModel>.Instance.GetWeaponModel(GetUsingName());
 			StartTextAnimation();
@@ -778,6 +777,11 @@ namespace CultureUI
 				}
 			}
 			SingtonTemplet<WeaponModel>.Instance.GetWeaponModel(GetUsingName());
+		}
+		//获得正在使用的飞机数据（未存储时为1号飞机）
+		public Spaceship GetUsingSpaceShipData()
+		{
+			return GetSpaceShipDataByID(PlayerPrefs.GetInt("UseID", 1));
 		}
 		//获得正在使用的飞机名称
 		public string GetUsingName()

@@ -288,7 +288,7 @@ namespace CultureUI
         {
             int shipNum = 0;
             // A hidden countdown means the ship is claimable, so this claim grants the ship.
-            // Otherwise only the bonus timer is restarted.
+            // Every claim restarts the bonus timer.
             if (!m_LeftTimeText.gameObject.activeSelf)
             {
                 //福利忍术
@@ -297,6 +297,7 @@ namespace CultureUI
                 long timeStamp = UIManager.Instance.DateTimeToStampByS(now);
 
                 PlayerPrefs.SetString("ReceiveTimeStamp", timeStamp.ToString());
+                PlayerPrefs.SetString("ReceiveJiachengTimeStamp", timeStamp.ToString());
                 //该值置零，用于控制文字变化
                 int i = 0;
                 // Clears the claim flag. SetReceiveData then sees 0 elapsed seconds and shows the
