@@ -178,7 +178,7 @@ public class LevelManager : MonoBehaviour
         if (!string.IsNullOrEmpty(TestInputLevelID.text))
         {
             // A jump clears no big level, so the menu credits no planets this time.
-            UIManager.Instance.GetUIForm<SynthesisUI>(1000).m_IsAddPlanet = false;
+            synthesisUI.m_IsAddPlanet = false;
             ResetBigLevel(int.Parse(TestInputLevelID.text), 1);
         }
     }

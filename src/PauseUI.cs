@@ -103,7 +103,7 @@ public class PauseUI : MonoBehaviour
     }
     void OnClickReturnMenu()
     {
-        // Switches the level type back to Ordinary, hides the menu and unpauses before handing
+        // Switches the level type back to Normal, hides the menu and unpauses before handing
         // over to the give-up flow.
         battleUI.IsGiveUpEnterfail = false;
         SingtonTemplet<LevelTypeManager>.Instance.CurLevelType = LevelType.Normal;

@@ -65,14 +65,7 @@ namespace CultureUI
 
             }
             // Falls back to ship id 1 when no ship has been saved as in use.
-            int m_UseID = 1;
-            string name = "UseID";
-
-            if (PlayerPrefs.HasKey(name))
-            {
-                m_UseID = PlayerPrefs.GetInt(name, m_UseID);
-            }
-            ConfigModel.Spaceship ship = m_SynthesisUI.GetSpaceShipDataByID(m_UseID);
+            ConfigModel.Spaceship ship = m_SynthesisUI.GetUsingSpaceShipData();
 
             if (ship == null)
             {
