@@ -1,4 +1,4 @@
-// Stand-in for DOTween's transform shortcuts (DG.Tweening): moves, scales and rotations tweened from their values at the start.
+// Stand-in for DOTween's transform shortcuts (DG.Tweening): moves, scales and rotations tweened from their values at the start; pause and kill by target.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -110,6 +110,24 @@ namespace DG.Tweening
                 }
             }
             return paused;
+        }
+
+        /// <summary>
+        /// Kills every tween whose target is target, where it stands; returns how many.
+        /// </summary>
+        public static int DOKill(this Component target)
+        {
+            int killed = 0;
+            foreach (Tween tween in TweenRunner.Tweens)
+            {
+                Tweener tweener = tween as Tweener;
+                if (tweener != null && !tweener.killed && (object)tweener.Target == target)
+                {
+                    tweener.killed = true;
+                    killed++;
+                }
+            }
+            return killed;
         }
 
         private static Tweener LocalAxis(Transform target, int axis, float endValue, float duration)

@@ -1,4 +1,4 @@
-// Stand-in for DOTween's settings and control extensions (DG.Tweening): ease, delay, loops, auto-kill, completion callback, sequence building, pause and restart.
+// Stand-in for DOTween's settings and control extensions (DG.Tweening): ease, delay, loops, auto-kill, completion callback, sequence building, pause, restart and kill.
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
@@ -78,6 +78,14 @@ namespace DG.Tweening
         public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1)
         {
             t.Restart(includeDelay, changeDelayTo);
+        }
+
+        /// <summary>
+        /// Drops the tween where it stands; it neither plays nor completes again.
+        /// </summary>
+        public static void Kill(this Tween t)
+        {
+            t.killed = true;
         }
 
         /// <summary>
