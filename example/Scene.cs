@@ -69,6 +69,10 @@ public static class Scene
             // The gold block shows only on the obstacles the level marks as gold.
             obstacle.transform.Find("Gold").gameObject.SetActive(false);
         }
+        // The planet's centre piece waits hidden above it until the level drops it in.
+        Transform centre = Prefab("Level/LevelObj").transform.Find("yuanxin");
+        centre.localPosition = new Vector3(0f, 1f, 0f);
+        centre.gameObject.SetActive(false);
         // The menu's offline-earnings and double-reward panels and the flowing gift start hidden;
         // the menu shows them when they are due.
         foreach (string hidden in new[] { "Panel/OfflinePanelBg", "Panel/TimeLimitedWelfarePanelBg", "Panel/TimeLimitedFlowWelfareBtn" })

@@ -261,9 +261,9 @@ public class BattleUI : MonoBehaviour
     {
         InitCurLevelBG();
         int childCount = CurLevelBG.transform.childCount;
-        // The dots are filled only when there are fewer small levels than dot objects. Otherwise
+        // The dots are filled only when there are no more small levels than dot objects. Otherwise
         // every dot stays hidden.
-        if (levelInfo.Count < childCount) 
+        if (levelInfo.Count <= childCount) 
         {
             for (int i = 0; i < levelInfo.Count; i++)
             {
@@ -1605,7 +1605,8 @@ public class BattleUI : MonoBehaviour
     void TimeEffect() 
     {
         // The number pulses for 0.8 s, then TimeEffectEnd resets it and starts again. It keeps
-        // repeating while the label shows a number above 0, so it ends with the countdown.
+        // repeating while the countdown runs and the label shows a number above 0, so it ends with
+        // the countdown, or when Continue or GiveUp stops it.
         FaileUITimeEffect.transform.DOScale(1.8f,0.8f);
         FaileUITimeEffect.DOFade(0,0.8f);
         StartCoroutine(WaitDoFade());
@@ -1619,7 +1620,7 @@ public class BattleUI : MonoBehaviour
     {
         FaileUITimeEffect.transform.localScale = Vector3.one;
         FaileUITimeEffect.color = new Color(FaileUITimeEffect.color.r, FaileUITimeEffect.color.g, FaileUITimeEffect.color.b, 0.8f);
-        if (int.Parse(FaileUITimeEffect.text) > 0)
+        if (FailUIIsTime && int.Parse(FaileUITimeEffect.text) > 0)
         {
             TimeEffect();
         }

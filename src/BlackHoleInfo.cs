@@ -187,9 +187,10 @@ public class BlackHoleInfo : MonoBehaviour
 
 	private void DoPause()
 	{
-		Sparks.DOPause();
-		Wai.DOPause();
-		Black.DOPause();
+		// The grow tweens are dropped, as ScaleBig starts new ones on release.
+		Sparks.DOKill();
+		Wai.DOKill();
+		Black.DOKill();
 	}
 
 	private void ShowSuccessEffect()

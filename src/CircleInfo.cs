@@ -18,9 +18,8 @@ public class CircleInfo : MonoBehaviour
         count = SingtonTemplet<LevelModel>.Instance.GetCurCount();
         SingtonTemplet<LevelModel>.Instance.SetColorToObj(transform.Find("zhuan").GetComponent<MeshRenderer>());
         SingtonTemplet<LevelModel>.Instance.GetCyclePos(this.gameObject, r, count, index);
-        // Integer division: with a count of 7 the step is 51 and not 51.43, so angles drift from
-        // the true positions.
-        angle = 360 / count * index;
+        // The same step as GetCyclePos: with a count of 7 it is 51.43 degrees.
+        angle = 360f / count * index;
         if (i == 0 && SingtonTemplet<LevelModel>.Instance.CurCycleIsCrit && SingtonTemplet<PowerModel>.Instance.IsPower)
         {
             SingtonTemplet<LevelModel>.Instance.levelManager.ShowPromptDesc(this);

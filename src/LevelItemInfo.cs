@@ -33,6 +33,7 @@ public class LevelItemInfo : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
+        Init();
         State.SetActive(false);
     }
 }

@@ -1402,8 +1402,8 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void GetCurObstaceEffect()
     {
-        // Only obstacle pools 1 to 3 are lit here.
-        for (int i = 1; i <= 3; i++)
+        // Obstacle pools 1 to 4 are lit here.
+        for (int i = 1; i <= 4; i++)
         {
             var list = SingtonTemplet<GameObjectPoolManager>.Instance.GetAllActiveGameObject(PoolConfig.GetObstaclePool(i));
             for (int j = 0; j < list.Count; j++)

@@ -2,6 +2,7 @@ using ConfigModel;
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using CultureUI;
 
@@ -155,12 +156,12 @@ public class LevelModel : SingtonTemplet<LevelModel>
 
     /// <summary>
     /// Combined id: CurTotalLevelId 3 and CurLevelIndex 5 give 3005. CurLevelIndex must stay below
-    /// 1000 for ids to be unique.
+    /// 1000 for ids to be unique. Setting 3005 sets the two parts back to 3 and 5.
     /// </summary>
     public int CurLevelId
     {
         get => CurTotalLevelId * 1000 + CurLevelIndex;
-        set => CurLevelId = value;
+        set { CurTotalLevelId = value / 1000; CurLevelIndex = value % 1000; }
     }
 
     /// <summary>
@@ -197,8 +198,8 @@ public class LevelModel : SingtonTemplet<LevelModel>
         else
         {
             // The int overload excludes the upper bound. With MaxRandom 10 and compare value 5,
-            // the rolls 0–5 crit.
-            if (UnityEngine.Random.Range(0, MaxRandom) <= CurRandomCompareValue)
+            // the rolls 0–4 crit.
+            if (UnityEngine.Random.Range(0, MaxRandom) < CurRandomCompareValue)
             {
                 IsCrit = true;
             }
@@ -235,8 +236,8 @@ public class LevelModel : SingtonTemplet<LevelModel>
     }
 
     /// <summary>
-    /// ModelNum holds one "colorId,dir" entry per ring, separated by '|'. Without a '|' this
-    /// returns null.
+    /// ModelNum holds one "colorId,dir" entry per ring, separated by '|'. Without a '|' it is the
+    /// single ring's entry.
     /// </summary>
     private string[] GetCycleData()
     {
@@ -244,7 +245,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
         {
             return GetLevelInfo().ModelNum.Split('|');
         }
-        return null;
+        return new string[] { GetLevelInfo().ModelNum };
     }
 
     public int GetCycleNum()
@@ -498,7 +499,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
             if (GetCurLevelCenterPos() != null)
             {
                 string[] posStr = GetCurLevelCenterPos().Split(',');
-                Center = new Vector3(float.Parse(posStr[0]), float.Parse(posStr[1]), float.Parse(posStr[2]));
+                Center = new Vector3(float.Parse(posStr[0], CultureInfo.InvariantCulture), float.Parse(posStr[1], CultureInfo.InvariantCulture), float.Parse(posStr[2], CultureInfo.InvariantCulture));
                 return Center;
             }
             return Vector3.zero;
@@ -506,7 +507,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
         else if (SingtonTemplet<LevelTypeManager>.Instance.CurLevelType == LevelType.Special)
         {
             string[] posStr = GetTotalLevelInfo().SpecialPos.Split(',');
-            Center = new Vector3(float.Parse(posStr[0]), float.Parse(posStr[1]), float.Parse(posStr[2]));
+            Center = new Vector3(float.Parse(posStr[0], CultureInfo.InvariantCulture), float.Parse(posStr[1], CultureInfo.InvariantCulture), float.Parse(posStr[2], CultureInfo.InvariantCulture));
             return Center;
         }
         return Vector3.zero;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ReadConfig : MonoBehaviour
 {
-    private ReadConfig instance;
+    private static ReadConfig instance;
     public ReadConfig Instance { get { return instance; } }
 
     void Awake()
@@ -14,6 +14,12 @@ public class ReadConfig : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            // A copy from a reloaded scene goes, so the tables and managers are made once.
+            Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);

@@ -45,12 +45,19 @@ public class ResultTests
         int pieces = RingPieces().Count;
         float progress = Progress();
 
+        // A second into the countdown.
+        Host.Run(1f);
         Tap("Fail/Continue");
         Host.Frame();
         Assert.True(Shown("Battling"));
         Assert.False(Shown("Fail"));
         Assert.Equal(pieces, RingPieces().Count);
         Assert.Equal(progress, Progress());
+        // The countdown's pulse stops with it.
+        Host.Run(1f);
+        Vector3 scale = Battle("Fail/TimeBG/TimeEffect").localScale;
+        for (int i = 0; i < 50; i++, Host.Frame())
+            Assert.Equal(scale, Battle("Fail/TimeBG/TimeEffect").localScale);
         PlayUntil(() => Progress() > progress);
     }
 
@@ -66,6 +73,10 @@ public class ResultTests
         Assert.Equal("LEVEL 1", Menu().transform.Find("LevelNum").GetComponent<Text>().text);
         // The camera is back at its menu place behind the ship, so the next pull-back starts there.
         Assert.Equal(SingtonTemplet<WeaponModel>.Instance.CurWeapon.transform.position.z - Camera.main.GetComponent<CameraFlow>().PlaneCameraDisZ, Camera.main.transform.position.z, 3);
+        // The next start drops the planet's centre piece in again.
+        StartFromMenu();
+        Transform centre = Live(PoolConfig.R_LevelObjPool)[0].transform.Find("yuanxin");
+        Assert.True(centre.gameObject.activeSelf && centre.localPosition.y > 0f);
     }
 
     [Theory]

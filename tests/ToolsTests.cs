@@ -290,6 +290,10 @@ public class ToolsTests
         Assert.Equal(2, Level.GetTotalLevelInfo().Id);
         Assert.NotEqual(0, Level.GetCurColorId());
         Assert.Equal(Level.GetCurColorId(), Level.GetLevelColor().Id);
+        // A level of one ring holds its only entry without a '|'.
+        Level.GetLevelInfo().ModelNum = "1006,-1";
+        Assert.Equal(1006, Level.GetCurColorId());
+        Assert.Equal(-1, Level.GetCurCycleDir());
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, new[] { 1, 2, 3, 4, 5 }.Select(id => json.GetUnLockData(id).Id));
         Assert.Equal("Thunder", SingtonTemplet<LanuageManager>.Instance.GetLanguageDesc(int.Parse(Menu.GetSpaceShipData().Name)));
         Assert.Equal(4, Menu.GetNeedShipNum());

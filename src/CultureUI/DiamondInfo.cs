@@ -59,6 +59,8 @@ namespace CultureUI
             rigi.isKinematic = true;
             box.enabled = true;
             randomRotator.enabled = false;
+            // A bounce still pending is dropped, so the next spawn falls before it flies.
+            IsCollision = false;
             // IsAddGold is cleared before crediting, so a diamond credits gold at most once
             // whether it ends here or in MoveToGoldEnd.
             if (IsAddGold)

@@ -46,6 +46,8 @@ namespace CultureUI
         private void OnDisable()
         {
             InitEffect();
+            // The centre piece goes back up, hidden, so the next use drops it again.
+            InitYuanXin();
             // Hides every ring child, not only the ones shown, since the next use may show fewer.
             GetRing(ring.transform.childCount, false);
             bottom.transform.localScale = new Vector3(initBottomScale, initBottomScale, initBottomScale);

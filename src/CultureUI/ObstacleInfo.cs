@@ -150,9 +150,8 @@ namespace CultureUI
             }
             IsResetStart = false;
             r = SingtonTemplet<LevelModel>.Instance.GetCurR(cycleNum - 1);
-            // Integer division: with 7 slots the step is 51 degrees, not 51.43, so slots are not
-            // perfectly even and the last gap is wider.
-            changeAngle = 360 / count;
+            // With 7 slots the step is 51.43 degrees, so the slots are spaced evenly.
+            changeAngle = 360f / count;
             angle += changeAngle * posNum;
             CurPos();
             InitPos = transform.localPosition;
