@@ -300,6 +300,8 @@ public class GlobalGuide : MonoBehaviour
     private void ShowClickPrompt()
     {
         ClickPrompt.gameObject.SetActive(true);
+        // The fade loop of an earlier guide is dropped, so one loop sets the prompt's alpha.
+        ClickPrompt.DOKill();
         ClickPromptFade();       
         IsClick = true;
         if (BlackChangeSpeedPanel.gameObject.activeSelf)

@@ -67,10 +67,15 @@ public class GoogleMobileAdsManager : MonoBehaviour
     // 请求插屏广告
     public void RequestInterstitial()
     {
-        // Always replaced by InterstitialAndID just below, on every platform.
+        // Replaced just below: InterstitialIosAD in iOS builds, InterstitialAndID on every other
+        // platform.
         string adUnitId = "unexpected_platform";
         
+#if UNITY_IOS
+        adUnitId = InterstitialIosAD;
+#else
         adUnitId = InterstitialAndID;
+#endif
 
         //销毁旧的广告
         if (interstitial != null)

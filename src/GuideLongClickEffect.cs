@@ -68,10 +68,10 @@ public class GuideLongClickEffect : MonoBehaviour
     void SmallScaleEnd()
     {
         // 在此处启动协程
-        if (transform.parent.gameObject.activeSelf)
+        if (gameObject.activeInHierarchy)
         {
-            // Coroutines cannot start on an inactive object, so the loop ends once the parent is
-            // hidden.
+            // Coroutines cannot start on an inactive object, so the loop ends once the pointer or
+            // one of its parents is hidden.
             StartCoroutine(WaitTime());
         }
     }

@@ -69,10 +69,10 @@ public class GuideLongEffect : MonoBehaviour
     void SmallScaleEnd()
     {
         // 在此处启动协程
-        if (transform.parent.gameObject.activeSelf)
+        if (gameObject.activeInHierarchy)
         {
-            // Only while the parent is active, since StartCoroutine fails on inactive objects; the
-            // pulse then stops for good.
+            // Only while the pointer is active in the hierarchy, since StartCoroutine fails on
+            // inactive objects; the pulse then stops for good.
             StartCoroutine(WaitTime());
         }
     }

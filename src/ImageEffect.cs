@@ -22,6 +22,9 @@ public class ImageEffect : MonoBehaviour
     {
 
         rect = transform.GetComponent<RectTransform>();
+        // A swing left running from before the object was disabled is dropped, so one chain swings.
+        rect.DOKill();
+        index = 0;
         RightRotate();
 
     }
@@ -53,7 +56,7 @@ public class ImageEffect : MonoBehaviour
             // Resets rotation so each round begins level.
             rect.eulerAngles = Vector3.zero;
 
-            if (gameObject.activeSelf && transform.parent.gameObject.activeSelf)
+            if (gameObject.activeInHierarchy)
             {
                 
                 StartCoroutine(WaitRotateTime());

@@ -33,10 +33,18 @@ public class UIBallInfo : MonoBehaviour
         transform.Rotate(Vector3.up * rotateSpeed);
     }
     /// <summary>
-    /// Disabling destroys the preview, so each showing builds fresh ones.
+    /// Disabling destroys the preview and the material copies that SetInfo made, so each showing
+    /// builds fresh ones.
     /// </summary>
     private void OnDisable()
     {
         Destroy(this.gameObject);
+        if (IsInit)
+        {
+            for (int a = 0; a < ballMesh.Length; a++)
+            {
+                Destroy(ballMesh[a].material);
+            }
+        }
     }
 }

@@ -6,8 +6,8 @@ using DG.Tweening;
 using UnityEngine.UI;
 
 /// <summary>
-/// Chained tweens read the Rect and callback fields. The scale and move chains share Rect, so each
-/// later step tweens the rect passed most recently.
+/// Each step of a scale or move chain is handed its own rect and callback, so chains on different
+/// rects can run at the same time.
 /// </summary>
 public class UIEffectManager : MonoBehaviour
 {
@@ -17,31 +17,27 @@ public class UIEffectManager : MonoBehaviour
 
     private readonly float ScaleValue = 0.3f;
 
-    Action ScaleCallBack;
-    RectTransform Rect;
     public void ScaleEffect(RectTransform rect,Action call=null)
     {
-        ScaleCallBack = call;
-        Rect = rect;
-        Rect.localScale = new Vector3(ScaleValue, ScaleValue, ScaleValue);
+        rect.localScale = new Vector3(ScaleValue, ScaleValue, ScaleValue);
         // Pop effect: from 0.3 to 1.1 in 0.1 s, then to 0.95 in 0.05 s, then to 1 in 0.02 s. The
         // callback fires after about 0.17 s.
-        Rect.DOScale(1.1f, 0.1f).SetEase(Ease.InOutSine).onComplete += ScaleRollBack;
+        rect.DOScale(1.1f, 0.1f).SetEase(Ease.InOutSine).onComplete += () => ScaleRollBack(rect, call);
     }
 
-    void ScaleRollBack()
+    void ScaleRollBack(RectTransform rect, Action call)
     {
-        Rect.DOScale(0.95f, 0.05f).SetEase(Ease.InOutSine).onComplete += ScaleRollBackInit;
+        rect.DOScale(0.95f, 0.05f).SetEase(Ease.InOutSine).onComplete += () => ScaleRollBackInit(rect, call);
     }
 
-    void ScaleRollBackInit()
+    void ScaleRollBackInit(RectTransform rect, Action call)
     {
-        Rect.DOScale(1, 0.02f).SetEase(Ease.InOutSine).onComplete += ScaleEnd;
+        rect.DOScale(1, 0.02f).SetEase(Ease.InOutSine).onComplete += () => ScaleEnd(call);
     }
 
-    void ScaleEnd()
+    void ScaleEnd(Action call)
     {
-        ScaleCallBack?.Invoke();
+        call?.Invoke();
     }
 
     void Awake()
@@ -57,25 +53,22 @@ public class UIEffectManager : MonoBehaviour
     {
         group.DOFade(1,0.5f);
     }
-    public Action MoveCallBack;
     public void LeftRightMove(RectTransform rect,Action call=null)
     {
-        MoveCallBack =call;
-        Rect = rect;
         // Nudge effect: moves to x -50, then to 20, then back to 0, taking 0.35 s in total.
-        Rect.DOLocalMoveX(-50,0.2f).SetEase(Ease.InOutSine).onComplete+=LeftRightMoveBack;
+        rect.DOLocalMoveX(-50,0.2f).SetEase(Ease.InOutSine).onComplete+=() => LeftRightMoveBack(rect, call);
     }
-    void LeftRightMoveBack()
+    void LeftRightMoveBack(RectTransform rect, Action call)
     {
-        Rect.DOLocalMoveX(20, 0.1f).SetEase(Ease.InOutSine).onComplete += LeftRightMoveBackInit;
+        rect.DOLocalMoveX(20, 0.1f).SetEase(Ease.InOutSine).onComplete += () => LeftRightMoveBackInit(rect, call);
     }
-    void LeftRightMoveBackInit()
+    void LeftRightMoveBackInit(RectTransform rect, Action call)
     {
-        Rect.DOLocalMoveX(0, 0.05f).SetEase(Ease.InOutSine).onComplete += LeftRightMoveBackInitEnd;
+        rect.DOLocalMoveX(0, 0.05f).SetEase(Ease.InOutSine).onComplete += () => LeftRightMoveBackInitEnd(call);
     }
-    void LeftRightMoveBackInitEnd()
+    void LeftRightMoveBackInitEnd(Action call)
     {
-        MoveCallBack?.Invoke();
+        call?.Invoke();
     }
 
     Sequence mScoreSequence;
@@ -90,6 +83,11 @@ public class UIEffectManager : MonoBehaviour
         this.GoldCallBack = call;
         this.mOldGold = oldGold;
         mNewGold = newGold;
+        // The previous count, kept after it completed, is dropped before a new one starts.
+        if (mScoreSequence != null)
+        {
+            mScoreSequence.Kill();
+        }
         mScoreSequence = DOTween.Sequence();
         // The sequence is not killed on completion, so mScoreSequence remains a usable handle.
         mScoreSequence.SetAutoKill(false);

@@ -37,16 +37,18 @@ public class LanguageAndWelfareTests
 
     [Theory]
     // ship on its 15-minute cooldown, bonus 20 % granted a minute ago: coins with the bonus, bonus +10
-    [InlineData(130, 60, 360, 0, 30)]
+    [InlineData(3, 130, 60, 360, 0, 30)]
     // the bonus was granted ten minutes ago: it has lapsed, coins without it, bonus starts again at 10
-    [InlineData(130, 600, 300, 0, 10)]
+    [InlineData(3, 130, 600, 300, 0, 10)]
     // the ship cooldown is over: a fragment again, with the running bonus
-    [InlineData(900, 60, 360, 1, 30)]
+    [InlineData(3, 900, 60, 360, 1, 30)]
     // a fragment while the bonus has lapsed: the bonus starts again at 10 with its timer
-    [InlineData(900, 700, 300, 1, 10)]
-    public void WelfarePayoutFollowsTheShipCooldownAndTheBonus(int shipAge, int bonusAge, float pay, int fragments, int bonus)
+    [InlineData(3, 900, 700, 300, 1, 10)]
+    // below the unlock level no fragment is given, however long ago the last one
+    [InlineData(2, 900, 60, 360, 0, 30)]
+    public void WelfarePayoutFollowsTheShipCooldownAndTheBonus(int level, int shipAge, int bonusAge, float pay, int fragments, int bonus)
     {
-        GameWorld.BootToMenu(("levelId", 3), ("MyPlanetNum_1", 5), ("CanShip", 0), ("JiaCheng", 20));
+        GameWorld.BootToMenu(("levelId", level), ("MyPlanetNum_1", 5), ("CanShip", 0), ("JiaCheng", 20));
         PlayerPrefs.SetString("ReceiveTimeStamp", SecondsAgo(shipAge));
         PlayerPrefs.SetString("ReceiveJiachengTimeStamp", SecondsAgo(bonusAge));
         Menu().OnClickWelfareBtn();

@@ -76,11 +76,15 @@ public class ToolsTests
         Assert.False(box.gameObject.activeSelf);
         UIManager.Instance.ShowUIForm(10005);
         Assert.True(box.gameObject.activeSelf);
+        GameObject shown = box.gameObject;
         UIManager.Instance.CloseUIForm(10005);
         Host.Frame();
-        Assert.True(box == null);
-        Assert.True(UIManager.Instance.HasUIForm(10005));
+        Assert.True(box == null && shown == null);
+        Assert.False(UIManager.Instance.HasUIForm(10005));
         Assert.False(UIManager.Instance.HasUIForm(10003));
+        // Opening it again builds a new screen.
+        ads.ShowMessageTips(2);
+        Assert.True(UIManager.Instance.GetUIForm<MessageBoxUI>(10005).gameObject.activeInHierarchy);
     }
 
     [Theory]
@@ -213,6 +217,25 @@ public class ToolsTests
         Assert.NotEqual(Vector3.zero, space.Mercury.position);
         Assert.NotEqual(Vector3.zero, space.Earth.eulerAngles);
         Assert.Equal(-20f, wheel.GetComponent<Rigidbody>().angularVelocity.x, 3);
+    }
+
+    [Fact]
+    public void PopAndNudgeOnTwoElementsAtOnceEachEndInPlaceWithTheirOwnCallback()
+    {
+        GameWorld.Reset();
+        UIEffectManager effects = Host.Placeholder("uiEffectManager").AddComponent<UIEffectManager>();
+        RectTransform pop = Host.Placeholder("Pop").GetComponent<RectTransform>(), nudge = Host.Placeholder("Nudge").GetComponent<RectTransform>();
+        int ends = 0;
+
+        effects.ScaleEffect(pop, () => ends += 1);
+        Host.Frame();
+        effects.LeftRightMove(nudge, () => ends += 10);
+        Host.Run(1f);
+
+        Assert.Equal(Vector3.one, pop.localScale);
+        Assert.Equal(Vector3.one, nudge.localScale);
+        Assert.Equal(Vector3.zero, nudge.localPosition);
+        Assert.Equal(11, ends);
     }
 
     [Fact]

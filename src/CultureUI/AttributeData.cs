@@ -30,9 +30,9 @@ namespace CultureUI
         public AttributeData(int id, string money, string message, string lv , string parameter)
         {
             m_ID = id;
-            // Parsed as float then truncated toward zero, so "12.9" becomes 12 and "1e3" becomes
+            // Parsed as double then truncated toward zero, so "12.9" becomes 12 and "1e3" becomes
             // 1000; a non-numeric or null string throws here.
-            m_CostMoney = (long)float.Parse(money);
+            m_CostMoney = (long)double.Parse(money);
             m_Message = message;
             m_Lvmessege = lv;
             m_Parameter = parameter;

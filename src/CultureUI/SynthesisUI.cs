@@ -309,11 +309,11 @@ namespace CultureUI
 			{
 				if (state == 1 && SingtonTemplet<LevelModel>.Instance.CurTotalLevelId >= m_DoubleLevel)
 				{
-					// The boost lasts 5 minutes. After that, the button stays hidden until 15
-					// minutes in total have passed, which includes a 10-minute cooldown.
+					// The boost lasts 5 minutes. After that, the state is cooldown (2) and the button
+					// stays hidden until 15 minutes in total have passed.
 					if (m_DoubleLeftTime >= m_DoubleLeftAllTime)
 					{
-						state = 1;
+						state = 2;
 						PlayerPrefs.SetInt(key, state);
 						m_DoubleLeftTimeText.gameObject.SetActive(false);
 
@@ -1278,7 +1278,7 @@ namespace CultureUI
 				num++;
 				// Costs are stored as strings and truncated to whole numbers before being summed.
 				// Example: costs 10 and 25 with 30 money give a count of 1.
-				totalMoney += (long)float.Parse(m_DevelopMap[d].Costmoney);
+				totalMoney += (long)double.Parse(m_DevelopMap[d].Costmoney);
 				if (m_Money >= totalMoney)
 				{
 					refNum++;
@@ -1480,7 +1480,7 @@ namespace CultureUI
 				data.Message = nextData.Messege;
 				data.Lvmessege = nextData.Lvmessege;
 				data.Parameter = nextData.Parameter;
-				data.CostMoney = (long)float.Parse(nextData.Costmoney);
+				data.CostMoney = (long)double.Parse(nextData.Costmoney);
 				m_AttributeDataList[m_AttributeId] = data;
 				m_LevelUpBtn.gameObject.SetActive(true);
 

@@ -98,10 +98,10 @@ namespace CultureUI
         {
             if (m_UIFormMap.ContainsKey(serialId))
             {
-                // Only the component is destroyed. The key stays mapped to null, so HasUIForm
-                // still reports true.
-                Destroy(m_UIFormMap[serialId]);
-                m_UIFormMap[serialId] = null;
+                // The whole screen is destroyed and its id forgotten, so HasUIForm reports false
+                // and the next OpenUIForm builds it again.
+                Destroy(m_UIFormMap[serialId].gameObject);
+                m_UIFormMap.Remove(serialId);
             }
         }
 

@@ -287,9 +287,9 @@ namespace CultureUI
         public void SetOfflineTime()
         {
             int shipNum = 0;
-            // A hidden countdown means the ship is claimable, so this claim grants the ship.
-            // Every claim restarts the bonus timer.
-            if (!m_LeftTimeText.gameObject.activeSelf)
+            // A stored CanShip of 1 means the ship is claimable, so this claim grants the ship.
+            // Below the unlock level it is never set. Every claim restarts the bonus timer.
+            if (PlayerPrefs.GetInt("CanShip", 0) == 1)
             {
                 //福利忍术
                 //记录当前时间
