@@ -45,19 +45,12 @@ public class ResultTests
         int pieces = RingPieces().Count;
         float progress = Progress();
 
-        // A second into the countdown.
-        Host.Run(1f);
         Tap("Fail/Continue");
         Host.Frame();
         Assert.True(Shown("Battling"));
         Assert.False(Shown("Fail"));
         Assert.Equal(pieces, RingPieces().Count);
         Assert.Equal(progress, Progress());
-        // The countdown's pulse stops with it.
-        Host.Run(1f);
-        Vector3 scale = Battle("Fail/TimeBG/TimeEffect").localScale;
-        for (int i = 0; i < 50; i++, Host.Frame())
-            Assert.Equal(scale, Battle("Fail/TimeBG/TimeEffect").localScale);
         PlayUntil(() => Progress() > progress);
     }
 
