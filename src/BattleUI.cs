@@ -480,6 +480,7 @@ public class BattleUI : MonoBehaviour
         FaileUITimeEffect.text = ((int)InitFailUITime).ToString();
         FailTimeBGState.fillAmount = 1;
         FailUIIsTime=false;
+        FailUIGroup.DOKill();
         FailVideoBG.SetActive(false);
     }
     //失败领取退出游戏
@@ -503,6 +504,7 @@ public class BattleUI : MonoBehaviour
     {
         AudioManager.PlayAudioEffectA(AudioConfig.UIClick);
         FailUIIsTime = false;
+        FailUIGroup.DOKill();
         // Giving up clears no big level, so the menu credits no planets this time.
         levelManager.synthesisUI.m_IsAddPlanet = false;
         levelManager.ResetBigLevel(SingtonTemplet<LevelModel>.Instance.CurTotalLevelId, 1);
