@@ -50,10 +50,12 @@ public class CameraFlow : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops following and puts the camera back at its menu place behind the weapon.
+    /// Stops following and any glide still under way, its callback unrun, and puts the camera
+    /// back at its menu place behind the weapon.
     /// </summary>
     public void Reset()
     {
+        SingtonTemplet<WeaponModel>.Instance.CurWeapon.transform.DOKill();
         enabled = false;
         IsFastView = false;
         transform.localPosition = new Vector3(target.localPosition.x, transform.localPosition.y, target.localPosition.z - PlaneCameraDisZ);

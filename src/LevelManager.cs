@@ -1088,10 +1088,15 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// At the end of a big level, EX is turned off first (Update then gives input back). With a
     /// special stage, the first visit switches the level type to Special and returns through the
-    /// small-level screen; a second visit, already Special, shows the black hole result.
+    /// small-level screen; a second visit, already Special, shows the black hole result. Like
+    /// Success, it shows nothing once the player is back in the menu.
     /// </summary>
     private void ShowSuccessUI()
     {
+        if (SingtonTemplet<LevelModel>.Instance.IsMenu)
+        {
+            return;
+        }
         if (!SingtonTemplet<LevelModel>.Instance.IsLevelEnd())
         {
             battleUI.ShowLittleLevelUI(EnterNextLevel);

@@ -52,6 +52,9 @@ public class ResultTests
         Assert.Equal(pieces, RingPieces().Count);
         Assert.Equal(progress, Progress());
         PlayUntil(() => Progress() > progress);
+        // The panel's fade, cut short by the tap, restarts no countdown to the result.
+        Host.Run(6f);
+        Assert.False(Shown("Fail/FailUI"));
     }
 
     [Fact]
@@ -70,6 +73,9 @@ public class ResultTests
         StartFromMenu();
         Transform centre = Live(PoolConfig.R_LevelObjPool)[0].transform.Find("yuanxin");
         Assert.True(centre.gameObject.activeSelf && centre.localPosition.y > 0f);
+        // The fail panel's fade, cut short by the tap, opens no result on the new run.
+        Host.Run(1f);
+        Assert.False(Shown("Fail/FailUI"));
     }
 
     [Theory]
@@ -179,6 +185,22 @@ public class ResultTests
         Assert.True(MenuShown());
         Assert.Equal(0f, PlayerPrefs.GetFloat("MyMoney"));
         Assert.Equal("0", Text("Global/GoldInfo/Gold"));
+
+        // Returning during the glide to the next planet leaves the next run playable.
+        StartFromMenu();
+        PlayUntil(() => SingtonTemplet<LevelModel>.Instance.CurLevelIndex == 2);
+        Tap("Battling/Pause");
+        Tap("PauseUI/PausePanel/ReturnMenu");
+        StartFromMenu();
+        PlayUntil(() => SingtonTemplet<LevelModel>.Instance.CurCycle == 1);
+        // So does returning as the planet turns into its ball: its result stays off the next run.
+        PlayUntil(() => Live("BallPool").Count > 0);
+        Tap("Battling/Pause");
+        Tap("PauseUI/PausePanel/ReturnMenu");
+        Host.Run(1f);
+        StartFromMenu();
+        Host.Run(1f);
+        Assert.True(Shown("Battling"));
     }
 
     // Helpers: the battle screen, the player's hands, and what the physics engine would report.
