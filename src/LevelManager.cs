@@ -1237,9 +1237,14 @@ public class LevelManager : MonoBehaviour
     /// The first failure records the time and offers a retry. A later call within 0.1 s of that
     /// first failure is ignored, so a duplicate call in the same moment cannot skip the retry
     /// screen; after that, the final result screen opens.
+    /// Like Success, it does nothing once the player is back in the menu.
     /// </summary>
     public void Fail()
     {
+        if (SingtonTemplet<LevelModel>.Instance.IsMenu)
+        {
+            return;
+        }
         SingtonTemplet<PowerModel>.Instance.InitPowerScale();
         IsEnd = true;
         SingtonTemplet<LevelModel>.Instance.IsFail = true;

@@ -185,22 +185,35 @@ public class ResultTests
         Assert.True(MenuShown());
         Assert.Equal(0f, PlayerPrefs.GetFloat("MyMoney"));
         Assert.Equal("0", Text("Global/GoldInfo/Gold"));
+    }
 
-        // Returning during the glide to the next planet leaves the next run playable.
+    [Fact]
+    public void ReturningToTheMenuAsThePlanetEndsLeavesTheNextRunPlayable()
+    {
+        GameWorld.BootToMenu(("levelId", 2));
+        LevelModel level = SingtonTemplet<LevelModel>.Instance;
+        void ReturnToMenu()
+        {
+            Tap("Battling/Pause");
+            Tap("PauseUI/PausePanel/ReturnMenu");
+            Host.Run(1f);
+            StartFromMenu();
+        }
+        // During the glide to the next planet.
         StartFromMenu();
-        PlayUntil(() => SingtonTemplet<LevelModel>.Instance.CurLevelIndex == 2);
-        Tap("Battling/Pause");
-        Tap("PauseUI/PausePanel/ReturnMenu");
-        StartFromMenu();
-        PlayUntil(() => SingtonTemplet<LevelModel>.Instance.CurCycle == 1);
-        // So does returning as the planet turns into its ball: its result stays off the next run.
+        PlayUntil(() => level.CurLevelIndex == 2);
+        ReturnToMenu();
+        PlayUntil(() => level.CurCycle == 1);
+        // As the planet turns into its ball: its result stays off the next run.
         PlayUntil(() => Live("BallPool").Count > 0);
-        Tap("Battling/Pause");
-        Tap("PauseUI/PausePanel/ReturnMenu");
-        Host.Run(1f);
-        StartFromMenu();
+        ReturnToMenu();
         Host.Run(1f);
         Assert.True(Shown("Battling"));
+        // As a bullet meets an obstacle: its failure stays off the next run.
+        PlayUntil(() => ObstacleLive() && Live("BulletPool").Count > 0);
+        Host.Trigger(Live("BulletPool")[0], Obstacles()[0].transform.Find("zhuan").gameObject);
+        ReturnToMenu();
+        PlayUntil(() => level.CurCycle == 1);
     }
 
     // Helpers: the battle screen, the player's hands, and what the physics engine would report.
