@@ -216,7 +216,8 @@ public class BattleUI : MonoBehaviour
         Get.onClick.AddListener(OnClickGet);
         //失败界面继续按钮
         FailUIContinue.onClick.AddListener(OnClickContinue);
-        FailUIGiveUp.onClick.AddListener(OnClickGiveUp);
+        // Giving up here drops the level gold, as the pause menu's return does.
+        FailUIGiveUp.onClick.AddListener(() => { OnClickGiveUp(); ResetGold(); });
         //黑洞背景按钮
         BlackBG.onClick.AddListener(OnClickBG);
         //前往机库按钮

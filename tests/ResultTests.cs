@@ -73,6 +73,8 @@ public class ResultTests
         StartFromMenu();
         Transform centre = Live(PoolConfig.R_LevelObjPool)[0].transform.Find("yuanxin");
         Assert.True(centre.gameObject.activeSelf && centre.localPosition.y > 0f);
+        // The given-up run's gold is not carried into the new one.
+        Assert.Equal("0", Text("Global/GoldInfo/Gold"));
         // The fail panel's fade, cut short by the tap, opens no result on the new run.
         Host.Run(1f);
         Assert.False(Shown("Fail/FailUI"));
