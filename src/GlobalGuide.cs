@@ -156,20 +156,20 @@ public class GlobalGuide : MonoBehaviour
     {
         // Looks the form up again on every tap and overwrites the public field, so the field
         // always holds the form from the latest lookup.
-        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         synthesisUI.OnClickAttributeBuyBtn();
     }
     //培养点击引导2
     private void OnClickCultivateClickPanelBtn2()
     {
-        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         synthesisUI.OnClickAttributeBtn(1);
     }
     //培养点击引导3
     private void OnClickCultivateClickPanelBtn3()
     {
         // Calls SetWelfare on the synthesis form first, then the same buy action as step 1.
-        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         synthesisUI.SetWelfare();
         synthesisUI.OnClickAttributeBuyBtn();
     }
@@ -223,14 +223,14 @@ public class GlobalGuide : MonoBehaviour
     //福利点击引导1
     private void OnClickWelfareBtn1()
     {
-        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         synthesisUI.OnClickWelfareBtn();
     }
 
     //福利点击引导2
     private void OnClickWelfareBtn2()
     {
-        WelfareUI welfareUI = UIManager.Instance.GetUIForm<WelfareUI>(10002);
+        WelfareUI welfareUI = UIManager.Instance.GetUIForm<WelfareUI>((int)UIFormId.WelfareUI);
         welfareUI.OnClickGetBtnGuide();
     }
     

@@ -117,7 +117,7 @@ public class LevelManager : MonoBehaviour
         SynthesisUI();
         if (!GuideConfig.GetGuideState(GuideConfig.UserIsInit))
         {
-            synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+            synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
             synthesisUI.ShowSynthesisUI(false);
         }
         SingtonTemplet<LevelModel>.Instance.InitCycleCount();
@@ -328,7 +328,7 @@ public class LevelManager : MonoBehaviour
         SingtonTemplet<PowerModel>.Instance.IsPower = false;
         battleUI.ShowEXSockState();
         SingtonTemplet<LevelModel>.Instance.IsMenu = true;
-        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         synthesisUI.ShowSynthesisUI(true);
         synthesisUI.ResetAttributeId();
         IsStartPowerShow = false;
@@ -455,7 +455,7 @@ public class LevelManager : MonoBehaviour
             {
                 if(synthesisUI== null)
                 {
-                    synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+                    synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
                 }
                 synthesisUI.OnClickStartBtn();
                 IsInputDown = true;
@@ -1342,7 +1342,7 @@ public class LevelManager : MonoBehaviour
         }
 
         SingtonTemplet<LevelModel>.Instance.IsMenu = false;
-        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>(1000);
+        synthesisUI = UIManager.Instance.GetUIForm<SynthesisUI>((int)UIFormId.SynthesisUI);
         GetData();
         IsStartGame = true;
         battleUI.gameObject.SetActive(true);
@@ -1384,7 +1384,7 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void SynthesisUI()
     {
-        UIManager.Instance.OpenUIForm<SynthesisUI>(1000, "SynthesisUI", this);
+        UIManager.Instance.OpenUIForm<SynthesisUI>((int)UIFormId.SynthesisUI, "SynthesisUI", this);
     }
 
     /// <summary>
