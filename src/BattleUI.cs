@@ -1031,7 +1031,7 @@ public class BattleUI : MonoBehaviour
             }
             FaileUITime.text = Math.Ceiling(InitFailUITime).ToString();
             FaileUITimeEffect.text = FaileUITime.text;
-            FailTimeBGState.fillAmount = (float)InitFailUITime / 5;
+            FailTimeBGState.fillAmount = InitFailUITime / 5;
             if (InitFailUITime <= 0)
             {
                 Debug.Log("失败进入大关结算");
@@ -1377,7 +1377,7 @@ public class BattleUI : MonoBehaviour
     public void UpdateEXTime(float time)
     {
         // Rounds to one decimal place, so 2.46 shows as "2.5s".
-        var myTime = (float)Mathf.Round(time * 10) / 10f;
+        var myTime = Mathf.Round(time * 10) / 10f;
         exTime.text = myTime.ToString() + "s";
     }
     public void HideEXTime()

@@ -90,7 +90,7 @@ public class CircleOutline : ModifiedShadow
             float deltaRads = (2.0f * Mathf.PI) / currSampleCount;
             // Odd rings start half a step round, so their samples fall between those of the
             // neighbouring rings.
-            float angleRad = ((float)(currCircle % 2)) * deltaRads * 0.5f;
+            float angleRad = (currCircle % 2) * deltaRads * 0.5f;
             for (int currSample = 0; currSample < currSampleCount; ++currSample)
             {
                 // Each pass offsets block [start, next) and appends an unmoved copy, so the plain

@@ -37,8 +37,7 @@ public class JsonManager : SingtonTemplet<JsonManager>
     /// </summary>
     public T JsonDeserializeObject<T>(T t, string jsonStr)
     {
-        t = JsonConvert.DeserializeObject<T>(GetText(jsonStr));
-        return t;
+        return JsonConvert.DeserializeObject<T>(GetText(jsonStr));
     }
 
     //Level表
@@ -182,8 +181,7 @@ public class JsonManager : SingtonTemplet<JsonManager>
     {
         count = 0;
         // Sub-level numbers start at 1, so the first id is CurTotalLevelId*1000+1.
-        int num = 1;
-        GetCurLittleLevelAllCount(num);
+        GetCurLittleLevelAllCount(1);
     }
 
     /// <summary>
@@ -232,9 +230,8 @@ public class JsonManager : SingtonTemplet<JsonManager>
     public void DeserializeJsonToList<T>(List<T> list, out Dictionary<int, T> dictionary) where T : class
     {
         int id = 0;
-        int j = list.Count;
         dictionary = new Dictionary<int, T>();
-        for (int i = 0; i < j; i++)
+        for (int i = 0; i < list.Count; i++)
         {
             // Every T needs an int property named Id; a duplicate id makes Dictionary.Add throw.
             id = (int)list[i].GetType().GetProperty("Id").GetValue(list[i], null);

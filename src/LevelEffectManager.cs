@@ -117,8 +117,7 @@ public class LevelEffectManager : MonoBehaviour
 
         // The new badge shows LevelNum + 1, so after advancing to 5 the entering right-hand number
         // is 6. GetLevelEffectObj has already listed it.
-        LevelEffectInfo temp = GetLevelEffectObj(CreatePos, CreateDestroySclae, LevelPos.Create, LevelNum + 1);
-        temp.Move();
+        GetLevelEffectObj(CreatePos, CreateDestroySclae, LevelPos.Create, LevelNum + 1).Move();
     }
 
     public void MoveAndScale(System.Action call = null)

@@ -221,8 +221,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
         if (!IsInteger(s))
         {
             MaxRandom *= 10;
-            string str = ((float.Parse(s)) * 10) + "";
-            GetMaxValue(str);
+            GetMaxValue(((float.Parse(s)) * 10) + "");
         }
         else
         {

@@ -190,7 +190,7 @@ public class PowerInfo : MonoBehaviour
     private void CurPos()
     {
         //当前弧度
-        hudu = ((float)angle / (180f)) * SingtonTemplet<LevelModel>.Instance.CurCycleDir * Mathf.PI; 
+        hudu = (angle / (180f)) * SingtonTemplet<LevelModel>.Instance.CurCycleDir * Mathf.PI; 
         // Angle 90 with dir 1 gives hudu π/2, x = r and y = 0, so the orb sits at (r, 0, 0) before
         // the Center shift.
         x = r * Mathf.Sin(hudu);//x位置

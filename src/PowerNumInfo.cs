@@ -103,8 +103,7 @@ public class PowerNumInfo : MonoBehaviour
 
         // Links both ways so the orb can forward updates to this label.
         info.SetPowerNumInfo(this);
-        PowerNumInfo num = this;
-        SingtonTemplet<PowerModel>.Instance.PowerNumInfoList.Add(num);
+        SingtonTemplet<PowerModel>.Instance.PowerNumInfoList.Add(this);
     }
 
     /// <summary>

@@ -209,9 +209,7 @@ public class WeaponManger : MonoBehaviour
     public void WeaponLaunc()
     {
         IsLaunc = true;
-        float speed = LauncSpeed;
-        speed = LauncSpeed / 3;
-        plane.transform.DOLocalMoveZ(-2f, speed).SetEase(Ease.Linear).onComplete += UpdateLine;
+        plane.transform.DOLocalMoveZ(-2f, LauncSpeed / 3).SetEase(Ease.Linear).onComplete += UpdateLine;
 
     }
 
@@ -230,8 +228,6 @@ public class WeaponManger : MonoBehaviour
 
 
             IsLaunc = false;
-            float speed = LauncSpeed;
-            speed = LauncSpeed / 3;
             plane.transform.DOLocalMoveZ(0, LauncSpeed).SetEase(Ease.Linear).onComplete += UpdateLine;
         }
         else
