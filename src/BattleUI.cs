@@ -1097,10 +1097,10 @@ public class BattleUI : MonoBehaviour
     {
         // Converts the gold panel's UI position to a world point at the panel's depth from the
         // main camera, so world objects can fly to it.
-        Vector3 worldPoint = RectTransformUtility.WorldToScreenPoint(GameObject.Find("Canvas").GetComponent<Canvas>().worldCamera, GoldBG.transform.position);
-        worldPoint.z = Mathf.Abs(Camera.main.transform.position.z - GoldBG.transform.position.z);
+        Vector3 screenPoint = RectTransformUtility.WorldToScreenPoint(GameObject.Find("Canvas").GetComponent<Canvas>().worldCamera, GoldBG.transform.position);
+        screenPoint.z = Mathf.Abs(Camera.main.transform.position.z - GoldBG.transform.position.z);
 
-        return Camera.main.ScreenToWorldPoint(worldPoint);
+        return Camera.main.ScreenToWorldPoint(screenPoint);
     }
     public Vector3 GetGoldScreenPos()
     {
@@ -1209,18 +1209,18 @@ public class BattleUI : MonoBehaviour
     /// <param name="critT">创建位置</param>
     public void ShowPromptDesc(CircleInfo critT)
     {
-        PromptInfo obj = GetPromptObj();
-        RectTransform rect = obj.GetComponent<RectTransform>();
+        PromptInfo prompt = GetPromptObj();
+        RectTransform rect = prompt.GetComponent<RectTransform>();
         rect.localScale = Vector3.zero;
         rect.gameObject.SetActive(true);
-        obj.SetInfo(this, critT);
+        prompt.SetInfo(this, critT);
         levelManager.ShowCameraShake();
     }
     public void ShowPowerNum(PowerInfo power)
     {
-        PowerNumInfo powerinfo = GetPowerObj();
-        powerinfo.GetComponent<RectTransform>().gameObject.SetActive(true);
-        powerinfo.SetInfo(this, power);
+        PowerNumInfo powerNumInfo = GetPowerObj();
+        powerNumInfo.GetComponent<RectTransform>().gameObject.SetActive(true);
+        powerNumInfo.SetInfo(this, power);
     }
     Queue<PromptInfo> CriticalQueue = new Queue<PromptInfo>();//Critical战力值队列
     Queue<PowerNumInfo> PowerQueue = new Queue<PowerNumInfo>();//战力值队列
@@ -1409,10 +1409,10 @@ public class BattleUI : MonoBehaviour
     /// <summary>
     /// 显示战力情况
     /// </summary>
-    /// <param name="b"></param>
-    public void ShowGoldInfoState(bool b)
+    /// <param name="isShow"></param>
+    public void ShowGoldInfoState(bool isShow)
     {
-        GoldInfo.SetActive(b);
+        GoldInfo.SetActive(isShow);
     }
     bool IsPowerPoolInit = false;//Power对象池已经初始化
     /// <summary>

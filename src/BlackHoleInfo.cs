@@ -172,10 +172,10 @@ public class BlackHoleInfo : MonoBehaviour
 
 	}
 
-	private void ScaleDeal(Transform t, float f)
+	private void ScaleDeal(Transform layer, float scale)
 	{
 		// z scale is set to 0, flattening the layer.
-		t.localScale = new Vector3(f, f, 0);
+		layer.localScale = new Vector3(scale, scale, 0);
 	}
 
 	private void DoScale()

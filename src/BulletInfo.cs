@@ -23,7 +23,7 @@ public class BulletInfo : MonoBehaviour
 
     private Rigidbody rigi;
     private BoxCollider box;
-    private float CycleHitEffect;
+    private float CycleHitEffectTime;
     void Awake()
     {
         mesh = transform.Find("cube").GetComponent<MeshRenderer>();
@@ -98,9 +98,9 @@ public class BulletInfo : MonoBehaviour
         if (dis >= 0 && dis <= SingtonTemplet<LevelModel>.Instance.GetCurR() && transform.position.z < SingtonTemplet<LevelModel>.Instance.Center.z)
         {
             // Hit effect is limited to once every 0.3 s across all of this bullet's frames.
-            if (Time.realtimeSinceStartup - CycleHitEffect > 0.3f)
+            if (Time.realtimeSinceStartup - CycleHitEffectTime > 0.3f)
             {
-                CycleHitEffect = Time.realtimeSinceStartup;
+                CycleHitEffectTime = Time.realtimeSinceStartup;
                 SingtonTemplet<LevelModel>.Instance.levelManager.CreateCycleHitEffect(this.gameObject, curColor);
             }
             if (transform.position.z >= SingtonTemplet<LevelModel>.Instance.Center.z + 1)

@@ -68,18 +68,18 @@ public class JsonManager : SingtonTemplet<JsonManager>
     {
         // True when no entry has id + 1, so a gap ends the run early: with ids 1001, 1002, 1004,
         // 1002 counts as last.
-        bool flag = true;
+        bool isEnd = true;
         for (int i = 0; i < levelModelInfo.Level.Count; i++)
         {
             if (levelModelInfo.Level[i].Id == id + 1)
             {
-                flag = false;
+                isEnd = false;
                 break;
             }
 
         }
 
-        return flag;
+        return isEnd;
     }
 
     /// <summary>
@@ -90,13 +90,13 @@ public class JsonManager : SingtonTemplet<JsonManager>
     {
         List<ConfigModel.Level> levels = new List<ConfigModel.Level>();
 
-        int c = 1;
+        int subLevel = 1;
         for (int i = 0; i < levelModelInfo.Level.Count; i++)
         {
-            if (levelModelInfo.Level[i].Id == bigLevelId * 1000 + c)
+            if (levelModelInfo.Level[i].Id == bigLevelId * 1000 + subLevel)
             {
                 levels.Add(levelModelInfo.Level[i]);
-                c++;
+                subLevel++;
             }
         }
         return levels;
@@ -161,18 +161,18 @@ public class JsonManager : SingtonTemplet<JsonManager>
     //判断当前关卡是否为遍历的最后一个关卡
     public bool IsTotalLevelEnd(int id)
     {
-        bool flag = true;
+        bool isEnd = true;
         for (int i = 0; i < totalLevelModelInfo.TotalLevel.Count; i++)
         {
             if (totalLevelModelInfo.TotalLevel[i].Id == id + 1)
             {
-                flag = false;
+                isEnd = false;
                 break;
             }
 
         }
 
-        return flag;
+        return isEnd;
     }
 
 
@@ -187,16 +187,16 @@ public class JsonManager : SingtonTemplet<JsonManager>
     /// <summary>
     /// 获取当前总id对应的所有小关id的循环个数以及怪物的出现个数
     /// </summary>
-    private void GetCurLittleLevelAllCount(int num)
+    private void GetCurLittleLevelAllCount(int subLevel)
     {
-        int now = SingtonTemplet<LevelModel>.Instance.CurTotalLevelId * 1000 + num;
-        // IsLevelEnd(now - 1) is false exactly when level now exists, so recursion stops at the
-        // first missing sub-level.
-        if (!IsLevelEnd(now - 1))
+        int levelId = SingtonTemplet<LevelModel>.Instance.CurTotalLevelId * 1000 + subLevel;
+        // IsLevelEnd(levelId - 1) is false exactly when level levelId exists, so recursion stops
+        // at the first missing sub-level.
+        if (!IsLevelEnd(levelId - 1))
         {
             // Each '|' slot that is not "-1" adds CycleCount at the same index: "2|-1|5" with
             // CycleCount {3,4,6} adds 9. CycleCount must be at least as long as the slots.
-            string[] modelNum = GetLevelData(now).ModelNum.Split(new char[] { '|' });
+            string[] modelNum = GetLevelData(levelId).ModelNum.Split(new char[] { '|' });
             for (int i = 0; i < modelNum.Length; i++)
             {
                 if (modelNum[i] != "-1")
@@ -205,9 +205,9 @@ public class JsonManager : SingtonTemplet<JsonManager>
                 }
             }
 
-            num++;
+            subLevel++;
             // Recursion depth equals the number of sub-levels.
-            GetCurLittleLevelAllCount(num);
+            GetCurLittleLevelAllCount(subLevel);
         }
 
         // Written on every return, innermost first; since count is shared, each write carries the
@@ -219,11 +219,11 @@ public class JsonManager : SingtonTemplet<JsonManager>
 
     public List<k> DeserializeJsonToList<T, k>() where T : class where k : class
     {
-        string v = typeof(k).Name;
-        T t = JsonConvert.DeserializeObject<T>(Resources.Load<TextAsset>("ConfigModel/" + v).text);
+        string tableName = typeof(k).Name;
+        T modelInfo = JsonConvert.DeserializeObject<T>(Resources.Load<TextAsset>("ConfigModel/" + tableName).text);
         // T must expose a public property named exactly like k: k = Level reads ConfigModel/Level
         // and calls get_Level.
-        return t.GetType().GetMethod("get_" + v).Invoke(t, null) as List<k>;
+        return modelInfo.GetType().GetMethod("get_" + tableName).Invoke(modelInfo, null) as List<k>;
     }
 
     //字典

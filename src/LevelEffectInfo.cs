@@ -42,12 +42,12 @@ public class LevelEffectInfo : MonoBehaviour
         }
     }
 
-    public void SetInfo(LevelPos pos, int levelNum, LevelEffectManager info)
+    public void SetInfo(LevelPos pos, int levelNum, LevelEffectManager manager)
     {
         Init();
 
         levelPos = pos;
-        levelEffectManager = info;
+        levelEffectManager = manager;
         level.text = levelNum.ToString();
     }
 

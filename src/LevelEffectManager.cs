@@ -69,15 +69,15 @@ public class LevelEffectManager : MonoBehaviour
         return levelEffectInfo;
     }
 
-    public void AddLevelEffectObj(LevelEffectInfo obj)
+    public void AddLevelEffectObj(LevelEffectInfo levelEffectInfo)
     {
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
-        obj.SetInfo(LevelPos.None, 0, this);
-        obj.gameObject.SetActive(false);
+        levelEffectInfo.transform.localPosition = Vector3.zero;
+        levelEffectInfo.transform.localScale = Vector3.one;
+        levelEffectInfo.SetInfo(LevelPos.None, 0, this);
+        levelEffectInfo.gameObject.SetActive(false);
 
-        TempShowLevelEffectList.Remove(obj);
-        LevelEffectQueue.Enqueue(obj);
+        TempShowLevelEffectList.Remove(levelEffectInfo);
+        LevelEffectQueue.Enqueue(levelEffectInfo);
     }
 
     /// <summary>

@@ -713,10 +713,10 @@ public class LevelManager : MonoBehaviour
             }
             for (int i = 0; i < SingtonTemplet<LevelModel>.Instance.CycleTimeCount && index < CurCount; i++)
             {
-                CircleInfo obj = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.GetCirclePool(SingtonTemplet<LevelModel>.Instance.CurCycle), Vector3.zero).GetComponent<CircleInfo>();
-                if (obj != null)
+                CircleInfo circleInfo = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.GetCirclePool(SingtonTemplet<LevelModel>.Instance.CurCycle), Vector3.zero).GetComponent<CircleInfo>();
+                if (circleInfo != null)
                 {
-                    obj.UpdateData(index, i);
+                    circleInfo.UpdateData(index, i);
                     index++;
                     //设置进度
                     SingtonTemplet<LevelModel>.Instance.AddProgress();
@@ -917,12 +917,12 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void CreateObstacle(string data)
     {
-        string gKDef = string.Empty;
+        string goldPart = string.Empty;
         if (data.Contains("$"))
         {
             string[] obsArr = data.Split('$');
             data = obsArr[0];
-            gKDef = obsArr[1];
+            goldPart = obsArr[1];
         }
         string TypeArr = GetBetweenStr(data, "(", ")");
         Debug.Log(TypeArr);
@@ -963,7 +963,7 @@ public class LevelManager : MonoBehaviour
         }
         // Without a '$' part, no gold obstacles are built, but the obstacles are still marked as
         // moving and the EX hit effect is still scheduled.
-        if (string.IsNullOrEmpty(gKDef))
+        if (string.IsNullOrEmpty(goldPart))
         {
             SingtonTemplet<LevelModel>.Instance.IsMoveObstacle = true;
             if (SingtonTemplet<PropManager>.Instance.CurPropType == PropType.EX)
@@ -974,12 +974,12 @@ public class LevelManager : MonoBehaviour
         }
         // A gold part with a comma is read as a bracketed list; a lone value is read through
         // GetBetweenStr and must be bracketed, or the empty result makes int.Parse throw.
-        if (gKDef.Contains(","))
+        if (goldPart.Contains(","))
         {
-            gKDef = GetBetweenStr(gKDef, "(", ")");
-            if (gKDef.Contains(","))
+            goldPart = GetBetweenStr(goldPart, "(", ")");
+            if (goldPart.Contains(","))
             {
-                string[] arr = gKDef.Split(',');
+                string[] arr = goldPart.Split(',');
                 for (int i = 0; i < arr.Length; i++)
                 {
                     ObstacleInfo oInfo = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.GetObstaclePool(ID), Vector3.zero).GetComponent<ObstacleInfo>();
@@ -990,9 +990,9 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
-            gKDef = GetBetweenStr(gKDef, "(", ")");
+            goldPart = GetBetweenStr(goldPart, "(", ")");
             ObstacleInfo oInfo = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.GetObstaclePool(ID), Vector3.zero).GetComponent<ObstacleInfo>();
-            oInfo.UpdateData(data, int.Parse(gKDef), true);
+            oInfo.UpdateData(data, int.Parse(goldPart), true);
             SingtonTemplet<LevelModel>.Instance.EXHitDiamondList.Add(oInfo);
         }
         SingtonTemplet<LevelModel>.Instance.IsMoveObstacle = true;
@@ -1006,11 +1006,11 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// 锁定EX后，生成钻石时间间隙子弹自动发射，从而运动到小行星上造成特效
     /// </summary>
-    /// <param name="f"></param>
+    /// <param name="delay"></param>
     /// <returns></returns>
-    public IEnumerator ShowEXHit(float f)
+    public IEnumerator ShowEXHit(float delay)
     {
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(delay);
         ShowCameraShake();
         for (int i = 0; i < SingtonTemplet<LevelModel>.Instance.EXHitList.Count; i++)
         {
@@ -1150,9 +1150,9 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void CreatePower(string curcycle, string pos, string power)
     {
-        GameObject p = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObjectForPrefab(PoolConfig.R_PowerPool,
+        GameObject powerObj = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObjectForPrefab(PoolConfig.R_PowerPool,
                 SingtonTemplet<LevelModel>.Instance.Center, SingtonTemplet<PowerModel>.Instance.GetPowerModel((int.Parse(curcycle) + 1).ToString()));
-        p.GetComponent<PowerInfo>().SetInfo(curcycle, pos, power, this);
+        powerObj.GetComponent<PowerInfo>().SetInfo(curcycle, pos, power, this);
     }
 
     /// <summary>
@@ -1173,9 +1173,9 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void CreateBlackHole()
     {
-        GameObject child1 = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.R_BlackHolePool, Vector3.zero);
-        child1.transform.position = SingtonTemplet<LevelModel>.Instance.Center;
-        blackHoleInfo = child1.GetComponent<BlackHoleInfo>();
+        GameObject blackHoleObj = SingtonTemplet<GameObjectPoolManager>.Instance.GetGameObject(PoolConfig.R_BlackHolePool, Vector3.zero);
+        blackHoleObj.transform.position = SingtonTemplet<LevelModel>.Instance.Center;
+        blackHoleInfo = blackHoleObj.GetComponent<BlackHoleInfo>();
         blackHoleInfo.SetCall(ShowSuccessUI);
     }
 
@@ -1316,11 +1316,11 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The pattern is no delay, then l ms of vibration; -1 means no repeat.
+    /// The pattern is no delay, then the given milliseconds of vibration; -1 means no repeat.
     /// </summary>
-    public void MobileVibrate(long l)
+    public void MobileVibrate(long milliseconds)
     {
-        DotManager.Instance.StartShock(new long[] { 0, l }, -1);
+        DotManager.Instance.StartShock(new long[] { 0, milliseconds }, -1);
     }
 
     /// <summary>
@@ -1452,16 +1452,16 @@ public class LevelManager : MonoBehaviour
         // Crit chance has two slopes: a parameter under 15 is halved (10 gives 5), above that it
         // is (p-15)/13.5 (42 gives 2). The result is divided by 100 before use. The curve drops at
         // 15 (7.5 just below, 0 at 15).
-        float d = 0;
+        float critPercent = 0;
         if (float.Parse(synthesisUI.m_AttributeDataList[1].Parameter) < 15)
         {
-            d = float.Parse(synthesisUI.m_AttributeDataList[1].Parameter) / 2;
+            critPercent = float.Parse(synthesisUI.m_AttributeDataList[1].Parameter) / 2;
         }
         else
         {
-            d = (float.Parse(synthesisUI.m_AttributeDataList[1].Parameter) - 15) / 13.5f;
+            critPercent = (float.Parse(synthesisUI.m_AttributeDataList[1].Parameter) - 15) / 13.5f;
         }
-        SingtonTemplet<LevelModel>.Instance.GetCritCycleCount(d / 100);
+        SingtonTemplet<LevelModel>.Instance.GetCritCycleCount(critPercent / 100);
         SingtonTemplet<LevelModel>.Instance.EXSingle = SingtonTemplet<LevelModel>.Instance.EXSingle * (1 + (float.Parse(synthesisUI.m_AttributeDataList[2].Parameter) / 100));
 
         SingtonTemplet<LevelModel>.Instance.EXTotalUseTime = SingtonTemplet<LevelModel>.Instance.EXTotalUseTime * (1 + (float.Parse(synthesisUI.m_AttributeDataList[3].Parameter) / 100));
@@ -1531,10 +1531,10 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// 显示提示询问
     /// </summary>
-    /// <param name="t"></param>
-    public void ShowPromptDesc(CircleInfo t)
+    /// <param name="circleInfo"></param>
+    public void ShowPromptDesc(CircleInfo circleInfo)
     {
-        battleUI.ShowPromptDesc(t);
+        battleUI.ShowPromptDesc(circleInfo);
     }
 
     /// <summary>
@@ -1561,10 +1561,10 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// 控制整个事件组件
     /// </summary>
-    /// <param name="b"></param>
-    public void EventSystemState(bool b)
+    /// <param name="isActive"></param>
+    public void EventSystemState(bool isActive)
     {
-        EventSystemObj.SetActive(b);
+        EventSystemObj.SetActive(isActive);
     }
 
     public void ShowPowerNum(PowerInfo power)

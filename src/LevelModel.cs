@@ -12,7 +12,7 @@ using CultureUI;
 /// </summary>
 public class LevelModel : SingtonTemplet<LevelModel>
 {
-    private float fvalue;
+    private float critBurstRatio;
     public bool CurCycleIsCrit = false;
     public bool GameIsPause = false;
     public bool IsMenu = false;
@@ -85,14 +85,14 @@ public class LevelModel : SingtonTemplet<LevelModel>
     public void GetSpeedData()
     {
         CurCycleIsCrit = false;
-        fvalue = 0.2f;
+        critBurstRatio = 0.2f;
         if (CurCycle == 0)
         {
             CycleIntervalTime = 0.02f;
             if (GetCurCreateCount())
             {
                 // Indexes CycleCount, so InitCycleCount must have run first.
-                CycleTimeCount = (int)(CycleCount[0] * fvalue);
+                CycleTimeCount = (int)(CycleCount[0] * critBurstRatio);
                 CurCycleIsCrit = true;
             }
             else
@@ -106,7 +106,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
             CycleIntervalTime = 0.025f;
             if (GetCurCreateCount())
             {
-                CycleTimeCount = (int)(CycleCount[1] * fvalue);
+                CycleTimeCount = (int)(CycleCount[1] * critBurstRatio);
                 CurCycleIsCrit = true;
             }
             else
@@ -120,7 +120,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
             CycleIntervalTime = 0.025f;
             if (GetCurCreateCount())
             {
-                CycleTimeCount = (int)(CycleCount[2] * fvalue);
+                CycleTimeCount = (int)(CycleCount[2] * critBurstRatio);
                 CurCycleIsCrit = true;
             }
             else
@@ -134,7 +134,7 @@ public class LevelModel : SingtonTemplet<LevelModel>
             CycleIntervalTime = 0.03f;
             if (GetCurCreateCount())
             {
-                CycleTimeCount = (int)(CycleCount[3] * fvalue);
+                CycleTimeCount = (int)(CycleCount[3] * critBurstRatio);
                 CurCycleIsCrit = true;
             }
             else
