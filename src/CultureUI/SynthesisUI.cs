@@ -1687,7 +1687,7 @@ namespace CultureUI
 		public void OnClickWelfareBtn()
 		{
 			SortingOrder(0);
-			UIManager.Instance.OpenUIForm<WelfareUI>(10002, "WelfareUI", this);
+			UIManager.Instance.OpenUIForm<WelfareUI>((int)UIFormId.WelfareUI, "WelfareUI", this);
 			AudioManager.PlayAudioEffectA(AudioConfig.UIClick);
 			SetWelfareBtnEffect(false);
 			if (SingtonTemplet<LevelModel>.Instance.levelManager != null)
