@@ -92,8 +92,7 @@ namespace CultureUI
         }
         public void HideRing()
         {
-            int count = ring.transform.childCount;
-            GetRing(count, false);
+            GetRing(ring.transform.childCount, false);
         }
         void GetBottomSize(int cyclenum)
         {

@@ -379,8 +379,7 @@ namespace CultureUI
 			DateTime nowTime = DateTime.Now;
 			long time = UIManager.Instance.DateTimeToStampByS(nowTime);
 			PlayerPrefs.SetString("DoubleTimeStamp", time.ToString());
-			int state = 1;
-			PlayerPrefs.SetInt("CanDouble", state);
+			PlayerPrefs.SetInt("CanDouble", 1);
 			SetDoubleData();
 		}
 		IEnumerator<WaitForSeconds> SetDoubleAfterTime(float time)
@@ -396,8 +395,7 @@ namespace CultureUI
 		}
 		public void SetDoubleAfterData()
 		{
-			int state = 0;
-			PlayerPrefs.SetInt("CanDouble", state);
+			PlayerPrefs.SetInt("CanDouble", 0);
 			m_DoubleBtn.gameObject.SetActive(true);
 			m_DoubleLeftTimeText.gameObject.SetActive(false);
 			m_DoubleLeftTimeText.gameObject.SetActive(false);
@@ -623,7 +621,7 @@ namespace CultureUI
 		{
 			float time = 0.3f;
 			Ease ease = Ease.InOutSine;
-			Tweener tweener2 = m_AttributeNameLevelRectTransform.DOScale(1f, time).SetEase(ease);
+			m_AttributeNameLevelRectTransform.DOScale(1f, time).SetEase(ease);
 		}
 
 		public void AttributeParamAnimation()
@@ -638,7 +636,7 @@ namespace CultureUI
 		{
 			float time = 0.3f;
 			Ease ease = Ease.InOutSine;
-			Tweener tweener2 = m_AttributeTxtLevelRectTransform.DOScale(1f, time).SetEase(ease);
+			m_AttributeTxtLevelRectTransform.DOScale(1f, time).SetEase(ease);
 		}
 
 		//初始化正在使用的名称
@@ -659,10 +657,9 @@ namespace CultureUI
 		//设置滚动后的位置
 		public void SetScrollContentPos()
 		{
-			int id = m_UseId;
 			// This aims to show one item above the selected one. For the last item it steps back
 			// two, so that the list end is not overscrolled.
-			id = m_UseId - 1 < 0 ? 0 : m_UseId - 1;
+			int id = m_UseId - 1 < 0 ? 0 : m_UseId - 1;
 			id = m_UseId == m_SpaceshiList.Count - 1 ? m_UseId - 2 : id;
 
 
@@ -786,9 +783,7 @@ namespace CultureUI
 		//获得正在使用的飞机名称
 		public string GetUsingName()
 		{
-			string name = "";
-			name = PlayerPrefs.GetString("UseName", name);
-			return name;
+			return PlayerPrefs.GetString("UseName", "");
 		}
 
 
@@ -1120,7 +1115,7 @@ namespace CultureUI
 			// Offline earnings are seconds offline × per-minute rate × (1 + bonus), floored.
 			// Example: 120 s, rate 50, bonus 0.2 gives 120 × 1.2 × 50 = 7200. The time cap of 120
 			// and the lower bound of 6 bound this value.
-			float offlineMoney = Mathf.Floor((float)(offlineTime * (1 + m_SpeedPer) * m_SpeedMoney));
+			float offlineMoney = Mathf.Floor(offlineTime * (1 + m_SpeedPer) * m_SpeedMoney);
 			m_OfflineMoneyNum = offlineMoney;
 			m_OfflinePanel.SetActive(false);
 			if (offlineMoney > 0)
@@ -1735,8 +1730,7 @@ namespace CultureUI
 		}
 		public void OnClickTimeLimitedWelfareRecieveAfter()
 		{
-			int state = 1;
-			PlayerPrefs.SetInt("CanDouble", state);
+			PlayerPrefs.SetInt("CanDouble", 1);
 
 			// SetDoubleTime stores the start timestamp and sets state 1 again, then refreshes the
 			// buttons.

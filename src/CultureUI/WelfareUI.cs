@@ -299,10 +299,9 @@ namespace CultureUI
                 PlayerPrefs.SetString("ReceiveTimeStamp", timeStamp.ToString());
                 PlayerPrefs.SetString("ReceiveJiachengTimeStamp", timeStamp.ToString());
                 //该值置零，用于控制文字变化
-                int i = 0;
                 // Clears the claim flag. SetReceiveData then sees 0 elapsed seconds and shows the
                 // full 15-minute countdown.
-                PlayerPrefs.SetInt("CanShip", i);
+                PlayerPrefs.SetInt("CanShip", 0);
                 SetReceiveData();
                 m_SynthesisUI.RefreshShip(m_AddShipId, 1);
                 shipNum = 1;
