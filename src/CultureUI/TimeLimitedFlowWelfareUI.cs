@@ -18,7 +18,7 @@ namespace CultureUI
         //时间限定流动福利UI
         private const float m_Speed = 0.004f;
         /// <summary>
-        /// Unused by the code shown; the shrink movement below uses a fixed lerp factor of 0.1.
+        /// Unused; the shrink movement below uses a fixed lerp factor of 0.1.
         /// </summary>
         private const float m_ShrikingSpeed = 0.8f;
 
