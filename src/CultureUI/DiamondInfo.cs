@@ -15,12 +15,12 @@ namespace CultureUI
         private AudioSource mAudioSouce;
         public AudioClip[] audioClip; 
         
-        private readonly float y = 6f;
+        private readonly float dropHeight = 6f;
         private float r = 0f;
         private Vector3 targetPos;
         private LevelManager levelManager;
 
-        private int i = 0;
+        private int diamondIndex = 0;
         private float waitMoveTime = 0.005f;
         private float moveTime = 0.35f;
         private readonly float rotateSpeed = 1.5f;
@@ -93,14 +93,14 @@ namespace CultureUI
         /// </summary>
         public void UpdateData(int index,int count,LevelManager level)
         {
-            i = index;
+            diamondIndex = index;
             levelManager = level;
             r = SingtonTemplet<LevelModel>.Instance.GetCurR(SingtonTemplet<LevelModel>.Instance.GetLevelInfo().CycleNum - 1);
             SingtonTemplet<LevelModel>.Instance.GetCyclePos(this.gameObject, r, count, index);
             // Resting point sits 0.65 above the ring slot; the collision distance check measures
             // from here.
             targetPos = new Vector3(transform.localPosition.x, transform.localPosition.y + 0.65f, transform.localPosition.z);
-            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + y, transform.localPosition.z);
+            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + dropHeight, transform.localPosition.z);
            
             // Also chains creation of the next diamond after waitMoveTime, so diamonds appear one
             // after another rather than together.
@@ -166,8 +166,8 @@ namespace CultureUI
         void MoveNext()
         {
             // Index advances before the call, so each diamond spawns its successor at index + 1.
-            i++;
-            levelManager.CreateDiamond(i);
+            diamondIndex++;
+            levelManager.CreateDiamond(diamondIndex);
         }
         /// <summary>
         /// 移动到金币

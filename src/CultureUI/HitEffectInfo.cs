@@ -64,10 +64,10 @@ namespace CultureUI
                 ParticleShapeScaleY = 3.99f;
             }
             ParticleObj.transform.localPosition = new Vector3(SingtonTemplet<LevelModel>.Instance.Center.x, 0f, ParticlePosZ);
-            ParticleSystem.ShapeModule scale = ParticleObj.shape;
+            ParticleSystem.ShapeModule shape = ParticleObj.shape;
             // ShapeModule is a struct wrapper, so assigning through the local copy still updates
             // the particle system; only the Y scale changes.
-            scale.scale = new Vector3(ParticleObj.shape.scale.x, ParticleShapeScaleY, ParticleObj.shape.scale.z);
+            shape.scale = new Vector3(ParticleObj.shape.scale.x, ParticleShapeScaleY, ParticleObj.shape.scale.z);
         }
     }
 }

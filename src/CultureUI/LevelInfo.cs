@@ -83,11 +83,11 @@ namespace CultureUI
                 Debug.LogError("超出环数预设值！");
             }
         }
-        void GetRing(int count, bool b)
+        void GetRing(int count, bool active)
         {
             for (int i = 0; i < count; i++)
             {
-                ring.transform.GetChild(i).gameObject.SetActive(b);
+                ring.transform.GetChild(i).gameObject.SetActive(active);
             }
         }
         public void HideRing()

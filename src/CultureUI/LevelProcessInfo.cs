@@ -3,7 +3,7 @@ using UnityEngine;
 namespace CultureUI
 {
     /// <summary>
-    /// Progress-bar marker placed at posx that shows one of four background pieces chosen by num.
+    /// Progress-bar marker placed at posx that shows one of four background pieces chosen by pieceIndex.
     /// </summary>
     public class LevelProcessInfo : MonoBehaviour
     {
@@ -24,7 +24,7 @@ namespace CultureUI
                 IsInit = true;
             }
         }
-        public void SetInfo(int num,float posx)
+        public void SetInfo(int pieceIndex,float posx)
         {
             Init();
             PosX = posx;
@@ -32,24 +32,24 @@ namespace CultureUI
             // Pieces are only switched on here, never off, so a reused marker can show several
             // pieces.
             gameObject.SetActive(true);
-            GetOBJ(num);
+            GetOBJ(pieceIndex);
         }
-        void GetOBJ(int num)
+        void GetOBJ(int pieceIndex)
         {
             // 0 head, 1 last, 2 centre, 3 progress; any other value shows no piece.
-            if (num == 0)
+            if (pieceIndex == 0)
             {
                 Head.gameObject.SetActive(true);
             }
-            else if(num == 1)
+            else if(pieceIndex == 1)
             {
                 Last.gameObject.SetActive(true);
             }
-            else if (num == 2)
+            else if (pieceIndex == 2)
             {
                 Center.gameObject.SetActive(true);
             }
-            else if (num == 3)
+            else if (pieceIndex == 3)
             {
                 Process.gameObject.SetActive(true);
             }

@@ -60,7 +60,7 @@ namespace CultureUI
         bool IsResetStart = false;
         //执行特效时间
         float time = 0f;
-        private readonly float InitSpeed = 1f;
+        private readonly float SpeedStep = 1f;
         //移动距离，超出该距离执行收集金币特效
         private  readonly float MoveDis = 2f;
         //运动时间
@@ -122,12 +122,12 @@ namespace CultureUI
                 mesh.gameObject.SetActive(true);
             }
             angle = 0f;
-            string[] array = data.Split(',');
+            string[] fields = data.Split(',');
             //目标圆环层数
-            cycleNum = int.Parse(array[0]);
+            cycleNum = int.Parse(fields[0]);
             //圆环顺逆时针速度
-            speed1 = float.Parse(array[1]);
-            speed2 = float.Parse(array[2]);
+            speed1 = float.Parse(fields[1]);
+            speed2 = float.Parse(fields[2]);
             count = SingtonTemplet<LevelModel>.Instance.GetCurCount(cycleNum - 1);
             // Comparing text treats speeds as equal when they print the same, so near-identical
             // floats do not start oscillation.
@@ -319,7 +319,7 @@ namespace CultureUI
                 {
                     if (!IsResetStart)
                     {
-                        speed += InitSpeed;
+                        speed += SpeedStep;
                         if (speed >= speed2)
                         {
                             IsResetStart = true;
@@ -327,7 +327,7 @@ namespace CultureUI
                     }
                     else
                     {
-                        speed -= InitSpeed;
+                        speed -= SpeedStep;
                         if (speed <= speed1)
                         {
                             IsResetStart = false;
@@ -338,7 +338,7 @@ namespace CultureUI
                 {
                     if (!IsResetStart)
                     {
-                        speed -= InitSpeed;
+                        speed -= SpeedStep;
                         if (speed <= speed2)
                         {
                             IsResetStart = true;
@@ -346,7 +346,7 @@ namespace CultureUI
                     }
                     else
                     {
-                        speed += InitSpeed;
+                        speed += SpeedStep;
                         if (speed >= speed1)
                         {
                             IsResetStart = false;

@@ -66,21 +66,21 @@ namespace CultureUI
             // enabled.
             m_IsMusic = true;
             m_IsVibrate = m_InitIsVibrate;
-            int blue = 1;
-            string keyblue = "IsMusic";
-            if (PlayerPrefs.HasKey(keyblue))
+            int music = 1;
+            string musicKey = "IsMusic";
+            if (PlayerPrefs.HasKey(musicKey))
             {
-                blue = PlayerPrefs.GetInt(keyblue, blue);
+                music = PlayerPrefs.GetInt(musicKey, music);
             }
             // Any stored value above zero counts as on, so 1 and 2 both enable music.
-            IsMusic = blue > 0 ? true : false;
-            int red = m_IntVibrate;
-            string keyred = "IsVibrate";
-            if (PlayerPrefs.HasKey(keyred))
+            IsMusic = music > 0 ? true : false;
+            int vibrate = m_IntVibrate;
+            string vibrateKey = "IsVibrate";
+            if (PlayerPrefs.HasKey(vibrateKey))
             {
-                red = PlayerPrefs.GetInt(keyred, red);
+                vibrate = PlayerPrefs.GetInt(vibrateKey, vibrate);
             }
-            IsVibrate = red > 0 ? true : false;
+            IsVibrate = vibrate > 0 ? true : false;
 
             // The "close" button overlays the normal one and is shown only while the feature is
             // off.

@@ -546,8 +546,8 @@ namespace CultureUI
 				PlaneItemData item = new PlaneItemData(id, num, isUnlock > 0, isUse > 0, m_SpaceshiList[i]);
 
 				RectTransform rect = itemClone.transform.GetComponent<RectTransform>();
-				PlaneItem scrollItemTestBtn = itemClone.transform.GetComponent<PlaneItem>();
-				scrollItemTestBtn.InitData(item, this);
+				PlaneItem planeItem = itemClone.transform.GetComponent<PlaneItem>();
+				planeItem.InitData(item, this);
 				itemClone.transform.SetParent(m_ScrollContent.transform);
 				rect.localScale = new Vector3(1f, 1f, 1f);
 				itemClone.SetActive(true);
@@ -558,7 +558,7 @@ namespace CultureUI
 					m_UseId = i;
 					m_ItemHeight = rect.sizeDelta.y;
 				}
-				m_ItemMap.Add(id, scrollItemTestBtn);
+				m_ItemMap.Add(id, planeItem);
 			}
 
 			// A first launch unlocks plane 1 before the plane to collect is chosen among the locked ones.
@@ -812,13 +812,13 @@ namespace CultureUI
 		//加载图片
 		public void LoadImage(string name)
 		{
-			Texture2D headTempTexture = Resources.Load("Textures/" + name) as Texture2D;
-			if (headTempTexture == null)
+			Texture2D texture = Resources.Load("Textures/" + name) as Texture2D;
+			if (texture == null)
 			{
 				m_ShipImageDictionary.Add(name, null);
 				return;
 			}
-			Sprite sprite = Sprite.Create(headTempTexture, new Rect(0, 0, headTempTexture.width, headTempTexture.height), new Vector2(0.5f, 0.5f));
+			Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 			m_ShipImageDictionary.Add(name, sprite);
 		}
 		#endregion
@@ -963,9 +963,9 @@ namespace CultureUI
 			for (int i = 0; i < 5; i++)
 			{
 				Sequence sequence = DOTween.Sequence();
-				RectTransform rectPD = m_BtnImageDataMap[i].UpImage.GetComponent<RectTransform>();
-				Tweener tweener1 = rectPD.DOScaleY(maxScale, time).SetEase(ease);
-				Tweener tweener2 = rectPD.DOScaleY(1f, time).SetEase(ease);
+				RectTransform rect = m_BtnImageDataMap[i].UpImage.GetComponent<RectTransform>();
+				Tweener tweener1 = rect.DOScaleY(maxScale, time).SetEase(ease);
+				Tweener tweener2 = rect.DOScaleY(1f, time).SetEase(ease);
 
 				sequence.AppendInterval(i * 0.05f);
 				sequence.Append(tweener1);
@@ -974,7 +974,7 @@ namespace CultureUI
 				sequence.SetLoops(-1);
 				sequence.Pause();
 				Vector3 rotation = new Vector3(0.0f, 0.0f, 360f);
-				rectPD.DORotate(rotation, 2.0f);
+				rect.DORotate(rotation, 2.0f);
 				m_BtnSequenceList.Add(sequence);
 			}
 		}
@@ -993,12 +993,12 @@ namespace CultureUI
 				// Random.Range(-1, 2) returns -1, 0 or 1. Only 0 maps to -1, so counterclockwise
 				// spins come up about one time in three.
 				int random = UnityEngine.Random.Range(-1, 2) == 0 ? -1 : 1;
-				RectTransform rectPD = m_MoneyAnimationList[i].transform.GetComponent<RectTransform>();
-				Tweener t1 = rectPD.DORotate(new Vector3(0.0f, 0f, random * maxRotate), time).SetEase(Ease.Linear);
+				RectTransform rect = m_MoneyAnimationList[i].transform.GetComponent<RectTransform>();
+				Tweener t1 = rect.DORotate(new Vector3(0.0f, 0f, random * maxRotate), time).SetEase(Ease.Linear);
 				sequence.Append(t1);
 				sequence.SetLoops(-1);
 				sequence.Pause();
-				m_MoneyPostionList.Add(rectPD.anchoredPosition);
+				m_MoneyPostionList.Add(rect.anchoredPosition);
 				m_MoneySequenceList.Add(sequence);
 				m_MoneyAnimationList[i].SetActive(false);
 			}
@@ -1074,9 +1074,9 @@ namespace CultureUI
 			for (int i = 0; i < 5; i++)
 			{
 				Sequence sequence = DOTween.Sequence();
-				RectTransform rectPD = m_RedPointList[i].GetComponent<RectTransform>();
-				Tweener tweener1 = rectPD.DOScaleY(maxScale, time).SetEase(ease);
-				Tweener tweener2 = rectPD.DOScaleY(1.5f, time).SetEase(ease);
+				RectTransform rect = m_RedPointList[i].GetComponent<RectTransform>();
+				Tweener tweener1 = rect.DOScaleY(maxScale, time).SetEase(ease);
+				Tweener tweener2 = rect.DOScaleY(1.5f, time).SetEase(ease);
 				sequence.AppendInterval(i * 0.05f);
 				sequence.Append(tweener1);
 				sequence.Append(tweener2);
@@ -1256,7 +1256,7 @@ namespace CultureUI
 		public int GetRefNumById(int id)
 		{
 			int refNum = 0;
-			int num = 0;
+			int steps = 0;
 			long totalMoney = 0;
 			AttributeData data = m_AttributeDataList[id];
 			// This walks consecutive develop ids from the current level until the table runs out.
@@ -1266,11 +1266,11 @@ namespace CultureUI
 			{
 				// The money check comes first, so the loop stops once the total so far is more
 				// than can be afforded.
-				if (m_Money < totalMoney || num >= 1000)
+				if (m_Money < totalMoney || steps >= 1000)
 				{
 					break;
 				}
-				num++;
+				steps++;
 				// Costs are stored as strings and truncated to whole numbers before being summed.
 				// Example: costs 10 and 25 with 30 money give a count of 1.
 				totalMoney += (long)double.Parse(m_DevelopMap[d].Costmoney);
@@ -1610,8 +1610,8 @@ namespace CultureUI
 				// which matches how InitData derives the bonus.
 				if (m_AttributeId + 1 == 5)
 				{
-					Develop nextData = m_DevelopMap[data.ID];
-					m_SpeedPer = float.Parse(nextData.Parameter) * 0.01f;
+					Develop lastData = m_DevelopMap[data.ID];
+					m_SpeedPer = float.Parse(lastData.Parameter) * 0.01f;
 					m_SpeedTxt.text = UIManager.Instance.GetNumberString(m_SpeedMoney * (1 + m_SpeedPer)) + " / min";
 				}
 				RefreshAttributeData(nextId);

@@ -46,20 +46,20 @@ namespace CultureUI
             {
                 // The prefab must sit under Resources/Prefab/UIPrefab and be named exactly
                 // prefabName.
-                GameObject obj = Instantiate(Resources.Load("Prefab/UIPrefab/" + prefabName)) as GameObject;
-                T cls = obj.GetComponent<T>();
-                if (!cls)
+                GameObject formObject = Instantiate(Resources.Load("Prefab/UIPrefab/" + prefabName)) as GameObject;
+                T form = formObject.GetComponent<T>();
+                if (!form)
                 {
                     Debug.LogWarning("GetComponent<T> null  T.Name = " + typeof(T).Name);
-                    cls = obj.AddComponent<T>();
+                    form = formObject.AddComponent<T>();
                 }
                 // Depth is set to the same value as the serial id.
-                cls.OnInit(serialId, serialId, userData);
-                cls.OnOpen(userData);
+                form.OnInit(serialId, serialId, userData);
+                form.OnOpen(userData);
 
                 // Registered before the ADManager early return, so ADManager is still tracked and
                 // updated, just not parented to the canvas.
-                m_UIFormMap[serialId] = cls;
+                m_UIFormMap[serialId] = form;
 
                 //生成ADManager这个特殊预制体（因为这个要动态变化父物体，如果放在Canvas里，UIform里不做挂载）
                 if (serialId == (int)UIFormId.ADManager)
@@ -67,10 +67,10 @@ namespace CultureUI
                     return;
                 }
 
-                RectTransform oTransform = obj.GetComponent<RectTransform>();
+                RectTransform oTransform = formObject.GetComponent<RectTransform>();
 
                 //父物体设置为canvas，方便显示
-                obj.transform.SetParent(m_Canvas.transform);
+                formObject.transform.SetParent(m_Canvas.transform);
                 //重置锚点
                 oTransform.offsetMin = Vector2.zero;
                 // Zero offsets with anchors from 0,0 to 1,1 stretch the screen over the whole
@@ -81,7 +81,7 @@ namespace CultureUI
                 oTransform.anchoredPosition = Vector2.zero;
                 oTransform.anchoredPosition3D = Vector3.zero;
 
-                obj.transform.localScale = new Vector3(1f, 1f, 1f);
+                formObject.transform.localScale = new Vector3(1f, 1f, 1f);
 
 
             }
@@ -291,17 +291,17 @@ namespace CultureUI
             long nowTime = DateTimeToStamp(now);
 
             long lastTime = nowTime;
-            string tKeystring = "OnlineTimeStamp";
-            if (PlayerPrefs.HasKey(tKeystring))
+            string key = "OnlineTimeStamp";
+            if (PlayerPrefs.HasKey(key))
             {
                 // Throws if the stored string is not a valid long. Writing it back leaves the
                 // value unchanged.
-                lastTime = long.Parse(PlayerPrefs.GetString(tKeystring, lastTime.ToString()));
-                PlayerPrefs.SetString(tKeystring, lastTime.ToString());
+                lastTime = long.Parse(PlayerPrefs.GetString(key, lastTime.ToString()));
+                PlayerPrefs.SetString(key, lastTime.ToString());
             }
             else
             {
-                PlayerPrefs.SetString(tKeystring, lastTime.ToString());
+                PlayerPrefs.SetString(key, lastTime.ToString());
             }
 
             // Minutes since the last save. Returns 0 on first run, because the current time is
@@ -315,12 +315,12 @@ namespace CultureUI
             long nowTime = DateTimeToStampByS(now);
 
             long lastTime = nowTime;
-            string tKeystring = "ReceiveJiachengTimeStamp";
-            if (PlayerPrefs.HasKey(tKeystring))
+            string key = "ReceiveJiachengTimeStamp";
+            if (PlayerPrefs.HasKey(key))
             {
                 // In seconds. With no key nothing is written, and the result is 0.
-                lastTime = long.Parse(PlayerPrefs.GetString(tKeystring, lastTime.ToString()));
-                PlayerPrefs.SetString(tKeystring, lastTime.ToString());
+                lastTime = long.Parse(PlayerPrefs.GetString(key, lastTime.ToString()));
+                PlayerPrefs.SetString(key, lastTime.ToString());
             }
             // Seconds since the bonus was last granted. WelfareUI treats 600 or more as expired.
             return nowTime - lastTime;
@@ -332,11 +332,11 @@ namespace CultureUI
             long nowTime = DateTimeToStampByS(now);
 
             long lastTime = nowTime;
-            string tKeystring = "ReceiveTimeStamp";
-            if (PlayerPrefs.HasKey(tKeystring))
+            string key = "ReceiveTimeStamp";
+            if (PlayerPrefs.HasKey(key))
             {
-                lastTime = long.Parse(PlayerPrefs.GetString(tKeystring, lastTime.ToString()));
-                PlayerPrefs.SetString(tKeystring, lastTime.ToString());
+                lastTime = long.Parse(PlayerPrefs.GetString(key, lastTime.ToString()));
+                PlayerPrefs.SetString(key, lastTime.ToString());
             }
             return nowTime - lastTime;
         }
@@ -347,11 +347,11 @@ namespace CultureUI
             long nowTime = DateTimeToStampByS(now);
 
             long lastTime = nowTime;
-            string tKeystring = "DoubleTimeStamp";
-            if (PlayerPrefs.HasKey(tKeystring))
+            string key = "DoubleTimeStamp";
+            if (PlayerPrefs.HasKey(key))
             {
-                lastTime = long.Parse(PlayerPrefs.GetString(tKeystring, lastTime.ToString()));
-                PlayerPrefs.SetString(tKeystring, lastTime.ToString());
+                lastTime = long.Parse(PlayerPrefs.GetString(key, lastTime.ToString()));
+                PlayerPrefs.SetString(key, lastTime.ToString());
             }
             return nowTime - lastTime;
         }

@@ -126,7 +126,7 @@ namespace CultureUI
             // Stored "CanShip" value: 1 means a ship can be claimed now, 0 means the cooldown is
             // running.
             int jilu = 0;//只存储第一次沈塘周期中是否符合领取条件
-            string i_JL = "CanShip";
+            string canShipKey = "CanShip";
 
             m_SpName.gameObject.SetActive(true);
             m_LeftTimeText.gameObject.SetActive(false);
@@ -135,32 +135,32 @@ namespace CultureUI
 
             //文字图片界面控制
             m_ChangeImage.color = new Color(1f, 1f, 1f, 1f);
-            if (PlayerPrefs.HasKey(i_JL))
+            if (PlayerPrefs.HasKey(canShipKey))
             {
-                jilu = PlayerPrefs.GetInt(i_JL, jilu);
+                jilu = PlayerPrefs.GetInt(canShipKey, jilu);
             }
 
             // The first visit at or above level 3 with no key stored makes a ship claimable at
             // once.
-            if (jilu == 0 && SingtonTemplet<LevelModel>.Instance.CurTotalLevelId >= m_ReceiveLevel && !PlayerPrefs.HasKey(i_JL))
+            if (jilu == 0 && SingtonTemplet<LevelModel>.Instance.CurTotalLevelId >= m_ReceiveLevel && !PlayerPrefs.HasKey(canShipKey))
             {
                 jilu = 1;
-                PlayerPrefs.SetInt(i_JL, jilu);
+                PlayerPrefs.SetInt(canShipKey, jilu);
             }
             //离线时间大于15分钟赠送(加设置)
             else if (jilu == 0 && SingtonTemplet<LevelModel>.Instance.CurTotalLevelId > m_ReceiveLevel && m_LeftTime >= m_LeftAllTime)//判断时间是否大于15分钟并等级大于解锁等级，满足则需要赠送
             {
                 jilu = 1;
-                PlayerPrefs.SetInt(i_JL, jilu);
+                PlayerPrefs.SetInt(canShipKey, jilu);
             }
-            else if (jilu == 0 && SingtonTemplet<LevelModel>.Instance.CurTotalLevelId >= m_ReceiveLevel && PlayerPrefs.HasKey(i_JL))
+            else if (jilu == 0 && SingtonTemplet<LevelModel>.Instance.CurTotalLevelId >= m_ReceiveLevel && PlayerPrefs.HasKey(canShipKey))
             {
 
                 // Cooldown over: at least 900 seconds have passed since the last ship claim.
                 if (m_LeftTime >= m_LeftAllTime)
                 {
                     jilu = 1;
-                    PlayerPrefs.SetInt(i_JL, jilu);
+                    PlayerPrefs.SetInt(canShipKey, jilu);
                 }
                 //离线时间不大于15分钟
                 else
@@ -192,18 +192,18 @@ namespace CultureUI
         public void SetJiachengData()
         {
             int jiacheng = 0;
-            string i_JC = "JiaCheng";
+            string jiachengKey = "JiaCheng";
             float jiachengTime = UIManager.Instance.GetJiachengTime();
-            if (PlayerPrefs.HasKey(i_JC))
+            if (PlayerPrefs.HasKey(jiachengKey))
             {
-                jiacheng = PlayerPrefs.GetInt(i_JC, jiacheng);
+                jiacheng = PlayerPrefs.GetInt(jiachengKey, jiacheng);
             }
             // The bonus expires 600 seconds after it was last granted, and the stored percentage
             // is cleared.
             if (jiachengTime >= m_JiachengAllTime)
             {
                 jiacheng = 0;
-                PlayerPrefs.SetInt(i_JC, 0);
+                PlayerPrefs.SetInt(jiachengKey, 0);
             }
             m_JiachengText.text = jiacheng + "%";
             // The next label shows current + 110: a 20% bonus displays "130%".
@@ -319,16 +319,16 @@ namespace CultureUI
                 DotManager.Instance.SDKDotRecordSend(DotManager.WelfareReceive, new object[] { "money", m_AddMoney.ToString() });
             }
 
-            int jiaCache = 0;
-            string jiKey = "JiaCheng";
+            int jiacheng = 0;
+            string jiachengKey = "JiaCheng";
             // The result is unused. The call only rewrites the stored stamp with its own value.
             UIManager.Instance.GetJiachengTime();
-            if (PlayerPrefs.HasKey(jiKey))
+            if (PlayerPrefs.HasKey(jiachengKey))
             {
-                jiaCache = PlayerPrefs.GetInt(jiKey, jiaCache);
+                jiacheng = PlayerPrefs.GetInt(jiachengKey, jiacheng);
             }
             // Each claim adds 10 percentage points, with no upper limit here.
-            PlayerPrefs.SetInt(jiKey, jiaCache + 10);
+            PlayerPrefs.SetInt(jiachengKey, jiacheng + 10);
             SetJiachengData();
             //福利图标变化
             m_SynthesisUI.SetReceiveData();
@@ -372,11 +372,11 @@ namespace CultureUI
 
             //加成
             int jiacheng = 0;
-            string i_JC = "JiaCheng";
+            string jiachengKey = "JiaCheng";
             UIManager.Instance.GetJiachengTime();
-            if (PlayerPrefs.HasKey(i_JC))
+            if (PlayerPrefs.HasKey(jiachengKey))
             {
-                jiacheng = PlayerPrefs.GetInt(i_JC, jiacheng);
+                jiacheng = PlayerPrefs.GetInt(jiachengKey, jiacheng);
             }
 
             //设置加速数量
